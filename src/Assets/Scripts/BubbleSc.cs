@@ -1,0 +1,91 @@
+using UnityEngine;
+
+public class BubbleSc : MonoBehaviour {
+
+	private const float PLAYER_DISTANCE  = 300.0f;
+
+	private Vector3 BubbleMove;
+	private Vector3 StartAngle;
+	private Vector3 AnglarMove;
+
+	private GameObject PlayerOb;
+
+	private bool flg;
+
+	// Use this for initialization
+	void Start () 
+	{
+		BubbleMove.x = 0.0f;
+		BubbleMove.y = 0.05f;	//浮かび上がる速度
+		BubbleMove.z = 0.0f;
+		AnglarMove.x = AnglarMove.y = 0.0f;
+		AnglarMove.z = 0.1f;	//回転落下するときの回転スピード
+		
+		StartAngle = this.transform.eulerAngles;
+
+		PlayerOb = this.transform.parent.GetComponent<MapParts>().player.gameObject;
+
+		//親を離す
+		this.gameObject.transform.parent = null;
+	}
+	
+	void FixedUpdate () 
+	{
+		//生成されたときは上に上る
+		this.rigidbody.AddForce(BubbleMove, ForceMode.Impulse);
+		
+		//回転させる
+		//0～180はー、 180～360はプラス
+		if( this.transform.eulerAngles.z > 0.0f && this.transform.eulerAngles.z < 180.0f )
+		{
+			this.rigidbody.angularVelocity += -AnglarMove;
+		}
+		else if( this.transform.eulerAngles.z > 180.0f )
+		{
+			if( this.transform.eulerAngles.z < 360.0f )
+			{
+				this.rigidbody.angularVelocity += AnglarMove;
+			}
+		}
+
+		if (Vector3.Distance (this.transform.position, PlayerOb.transform.position) >= PLAYER_DISTANCE) {
+			Destroy (this.gameObject);
+		}
+
+		if (flg) 
+		{
+			//大きくなる
+			if( this.transform.localScale.x <= 1.3f )
+			{
+				Vector3 Betw = this.transform.localScale;
+				Betw.x += 0.1f;
+				Betw.y += 0.1f;
+
+				this.transform.localScale = Betw;
+			}
+			else
+			{
+				Destroy( this.gameObject );
+			}
+		}
+
+	}
+	
+	void OnCollisionEnter( Collision collision )
+	{
+
+		if (collision.gameObject.tag == "Needle" && !flg) 
+		{
+			SetBubbleDestroy();
+
+			//SE:風船
+			AudioManager.Instance.SePlay (AudioManager.SE_INDEX.BALLOON_BREAK, false, 0.0f, 1f, 1f );
+		}
+	}
+
+
+	public void SetBubbleDestroy()
+	{
+		flg = true;
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class ReviewDialog : MonoBehaviour
+{
+	public GameObject frame;
+
+	void Start ()
+	{
+		frame.SetActive (false);
+	}
+
+	public bool Show() {
+		// 既にレビュー済みの場合は何もしない
+		if (PlayerPrefs.GetInt ("APP_REVIEW", 0) == 1) {
+			return false;
+		}
+
+		int num = PlayerPrefs.GetInt ("REVIEW_LATER_NUM", 0) + 1;
+		PlayerPrefs.SetInt ("REVIEW_LATER_NUM", num);
+		if (num == 3 || num == 6 || num == 10 || num == 20 || num == 40 || num == 100 || num == 200 || num == 300 || num == 400 || num == 500) {
+			frame.SetActive (true);
+			return true;
+		}
+		return false;
+	}
+
+	public void Hide() {
+		frame.SetActive (false);
+	}
+
+	public void ClickReview() {
+		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BT, false, 0f, 1f, 1f);
+		Hide ();
+		PlayerPrefs.SetInt ("APP_REVIEW", 1);
+		Application.OpenURL("market://details?id=com.example.chalkdashdx");
+	}
+
+	public void ClickLater() {
+		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BT, false, 0f, 1f, 1f);
+		Hide ();
+	}
+
+}
