@@ -6,6 +6,7 @@ public class StageSelect : MonoBehaviour {
 	public const int STATE_WORLD = 0;
 	public const int STATE_AREA  = 1;
 	public int State = 0;
+	public static class STATE { public const int LOAD = 2; }
 	public WorldController WorldControllerSC;
 
 	//フェード実行用

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace ChalkDashExample
+{
+	public static partial class Scenes
+	{
+		// Scene "CharaSelect".
+		static void CharaSelect()
+		{
+			Audio();
+			MainCamera();
+			MakeFade();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+//-----------------------------------
+//-------キャラ選択シーン
+//-------
+//-----------------------------------
+public class SelectBase : MonoBehaviour
+{
+	public Fade fade;
+
+	void ClickGoGameScene()
+	{
+		fade.StartFade("StageSelect");
+	}
+
+	void ClickUnlockBt()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+//-----------------------------------
+//-------キャラ一覧のスクロール
+//-------
+//-----------------------------------
+public class SelectScroll : VerticalScroll
+{
+	public void ResetPosition(float _y)
+	{
+	}
+}

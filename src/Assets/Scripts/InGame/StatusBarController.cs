@@ -1,0 +1,12 @@
+using UnityEngine;
+
+//-----------------------------------
+//-------ステータスバー
+//-------
+//-----------------------------------
+public class StatusBarController : MonoBehaviour
+{
+	public void DateSet(int _value)
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+//-----------------------------------
+//-------スコア
+//-------
+//-----------------------------------
+public class Score : MonoBehaviour
+{
+	public int score;
+}
