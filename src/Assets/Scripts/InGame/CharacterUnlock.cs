@@ -6,6 +6,7 @@ using UnityEngine;
 //-----------------------------------
 public class CharacterUnlock : MonoBehaviour
 {
+	// 解放エフェクト
 	public ParticleSystem effect;
 
 	public void UNLOCK()
