@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+namespace ChalkDashTests
+{
+	public class SchoolSeriesTests : GameTest
+	{
+		[Fact]
+		public void PanelsAppearLinksOpenStoreAndReturnGoesToTitle()
+		{
+			Load("Title");
+			Run("send Title ClickSchoolSeries", "wait 1");
+			Assert.Equal("SchoolSeries", EngineHost.LoadedScene);
+			Assert.DoesNotContain("AppPanel5", Screen());
+			Run("wait 2");
+			for (int i = 0; i < 6; i++) Assert.Contains("AppPanel" + i + ": sprite", Screen());
+			Run("send SchoolSeries ClickLinkButton0");
+			Assert.Equal("OpenURL market://details?id=jp.co.dravito.lormerio.droperaser&hl=ja", Log[Log.Count - 2]);
+			Run("send SchoolSeries ClickReturnBtn", "wait 1");
+			Assert.Equal("Title", EngineHost.LoadedScene);
+		}
+
+		[Fact]
+		public void LinksAskEnglishStorePageWhenNotJapanese()
+		{
+			EngineHost.Language = SystemLanguage.English;
+			Define.Language = string.Empty;
+			try
+			{
+				Load("SchoolSeries");
+				Run("send SchoolSeries ClickLinkButton2", "send SchoolSeries ClickLinkButton1");
+				Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en"));
+				Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.rulerbattle&hl=en"));
+			}
+			finally { Define.Language = string.Empty; }
+		}
+	}
+}
