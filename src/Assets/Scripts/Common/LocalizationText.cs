@@ -10,5 +10,7 @@ public class Language : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		this.text_mesh = base.gameObject.GetComponent<TextMesh>();
+		this.text_mesh.text = Define.IsEnglishLanguage() ? this.English : this.Japanese;
 	}
 }
