@@ -146,7 +146,6 @@ namespace ChalkDashTests
 			caption.Japanese = "はじめる";
 			caption.English = "START";
 			EngineHost.RunFrames(1);
-			Define.Language = string.Empty;
 			return new[] { sprite.GetTextureName(), clipped.GetTextureName(), text.text };
 		}
 

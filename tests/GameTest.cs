@@ -17,6 +17,7 @@ namespace ChalkDashTests
 		{
 			EngineHost.Reset();
 			EngineHost.LogSink = null;
+			Define.Language = string.Empty;	// the game keeps the language it read once
 			Scenes.RegisterAll();
 		}
 

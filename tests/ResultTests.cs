@@ -165,7 +165,7 @@ namespace ChalkDashTests
 			Assert.Equal((int)(100 + total / 20f), PlayerPrefs.GetInt("GAME_PLAY_POINT"));
 			Assert.Equal((int)total, PlayerPrefs.GetInt("ENDLESS_HIGHSCORE"));
 			Assert.Equal("sprite result_highscore", Shown("EndlessHighScore"));
-			Assert.Equal((int)total, GameCenterManagerCustom.instance.BestScore(0));
+			Assert.True(Logged("GameCenter: score " + (int)total + " submitted to leaderboard 0"));
 			Assert.Null(Shown("Star1"));
 
 			Run("send Result ClickTwitter");

@@ -24,15 +24,10 @@ namespace ChalkDashTests
 		public void LinksAskEnglishStorePageWhenNotJapanese()
 		{
 			EngineHost.Language = SystemLanguage.English;
-			Define.Language = string.Empty;
-			try
-			{
-				Load("SchoolSeries");
-				Run("send SchoolSeries ClickLinkButton2", "send SchoolSeries ClickLinkButton1");
-				Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en"));
-				Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.rulerbattle&hl=en"));
-			}
-			finally { Define.Language = string.Empty; }
+			Load("SchoolSeries");
+			Run("send SchoolSeries ClickLinkButton2", "send SchoolSeries ClickLinkButton1");
+			Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en"));
+			Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.rulerbattle&hl=en"));
 		}
 	}
 }

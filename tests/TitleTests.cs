@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,8 +12,6 @@ namespace ChalkDashTests
 
 		// The help pages shown, e.g. "2".
 		static string Pages() { return string.Concat(EngineHost.ScreenLines().Where(l => l.Contains("help_page_")).Select(l => l.Substring(l.Length - 1))); }
-
-		static void SignedOut() { typeof(GameCenterManagerCustom).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
 
 		[Fact]
 		public void StartFadesOutAndLoadsCharaSelect()
@@ -133,7 +130,6 @@ namespace ChalkDashTests
 		[Fact]
 		public void RankingSignsInOnAndroidAndAuthsOnIPhone()
 		{
-			SignedOut();
 			Load("Title");
 			Run("send Title ClickRankingScene");
 			Assert.True(Logged("GameCenter: signed in"));
@@ -143,12 +139,12 @@ namespace ChalkDashTests
 			Run("send Title ClickGoogle");
 			Assert.Equal(2, Count("GameCenter: signed in"));
 
-			SignedOut();
+			EngineHost.Reset();
 			EngineHost.Platform = RuntimePlatform.IPhonePlayer;
 			Load("Title");
 			Assert.True(GameCenterManagerCustom.instance.IsConnect());
 			Run("send Title ClickRankingScene");
-			Assert.Equal(2, Count("leaderboard 0 shown"));
+			Assert.Equal(1, Count("leaderboard 0 shown"));
 		}
 
 		[Fact]

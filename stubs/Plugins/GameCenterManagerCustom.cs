@@ -33,12 +33,6 @@ public class GameCenterManagerCustom : MonoBehaviour
 		Debug.Log("GameCenter: signed in");
 	}
 
-	public long BestScore(int board)
-	{
-		long s;
-		return best.TryGetValue(board, out s) ? s : 0;
-	}
-
 	public void SubmitLeaderBoard(int board, long score)
 	{
 		if (!best.ContainsKey(board) || score > best[board]) best[board] = score;
@@ -47,6 +41,6 @@ public class GameCenterManagerCustom : MonoBehaviour
 
 	public void ShowLeaderBoard(int board)
 	{
-		Debug.Log("GameCenter: leaderboard " + board + " shown, best " + (best.ContainsKey(board) ? BestScore(board).ToString() : "none"));
+		Debug.Log("GameCenter: leaderboard " + board + " shown, best " + (best.ContainsKey(board) ? best[board].ToString() : "none"));
 	}
 }
