@@ -181,17 +181,19 @@ namespace ChalkDashTests
 		public void ScrollTextHidesPastTheFadeMasks()
 		{
 			ScrollTextData line = Make<ScrollTextData>("Line");
-			line.text_object = Text("Text", line.gameObject, "tip").gameObject;
+			TextMesh tip = Text("Text", line.gameObject, "tip");
+			line.text_object = tip.gameObject;
+			line.text = new[] { tip };
 			line.TopFade = Make("TopFade", null, 0, 2);
 			line.BottomFade = Make("BottomFade", null, 0, -2);
-			var shown = new List<bool>();
+			var shown = new List<string>();
 			foreach (float y in new[] { 0f, 3.5f, 4.5f, -3.5f, -4.5f, 1f })
 			{
 				line.transform.position = new Vector3(0, y, 0);
 				EngineHost.RunFrames(1);
-				shown.Add(line.text_object.activeSelf);
+				shown.Add(line.text_object.activeSelf + " " + tip.color.a);
 			}
-			Assert.Equal(new[] { true, true, false, true, false, true }, shown);
+			Assert.Equal(new[] { "True 1", "True 0.25", "False 0", "True 0.25", "False 0", "True 1" }, shown);
 		}
 
 		[Fact]

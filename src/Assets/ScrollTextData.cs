@@ -49,6 +49,11 @@ public class ScrollTextData : MonoBehaviour {
 			Alpha = 1.0f;
         }
 
+        //文字にアルファを反映
+        for (int i = 0; i < text.Length; i++) {
+            text[i].color = new Color(text[i].color.r, text[i].color.g, text[i].color.b, Alpha);
+        }
+
         //アルファ値が0の場合オブジェクトの非有効化
         if (Alpha <= 0) {
             if(text_object.gameObject.activeSelf){
