@@ -309,6 +309,11 @@ namespace ChalkDashTests
 			Assert.DoesNotContain("PauseMenu", Screen());
 			Run("key Escape", "send Pause ClickRestartBt");
 			Assert.Equal(1f, Time.timeScale);
+			// the app sent to the background pauses too
+			EngineHost.SendAll("OnApplicationPause", true);
+			Assert.Equal(0f, Time.timeScale);
+			Run("send Pause ClickRestartBt");
+			Assert.Equal(1f, Time.timeScale);
 			Assert.True(p.transform.position.x > x);
 
 			Play(12, 1);

@@ -106,6 +106,7 @@ namespace UnityEngine
 			return false;
 		}
 
+		// A message to every active object, e.g. OnApplicationPause(true) when the app goes to the background.
 		public static void SendAll(string message, object arg)
 		{
 			foreach (GameObject g in new List<GameObject>(Engine.Live()))
