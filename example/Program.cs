@@ -3,22 +3,23 @@ using UnityEngine;
 
 namespace ChalkDashExample
 {
-	// dotnet run --project example [-- [--prefs FILE] [SceneName]]
+	// dotnet run --project example [-- [--prefs FILE] [--platform NAME] [--language NAME] [SceneName]]
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
 			string scene = "Title";
-			string prefs = null;
+			EngineHost.Reset();
+			EngineHost.Seed(Environment.TickCount);
 			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+				if (args[i] == "--prefs" && i + 1 < args.Length) EngineHost.PrefsPath = args[++i];
+				else if (args[i] == "--platform" && i + 1 < args.Length) EngineHost.Platform = Enum.Parse<RuntimePlatform>(args[++i]);
+				else if (args[i] == "--language" && i + 1 < args.Length) EngineHost.Language = Enum.Parse<SystemLanguage>(args[++i]);
 				else scene = args[i];
 			}
-			EngineHost.Reset();
 			EngineHost.LogSink = Console.WriteLine;
 			Scenes.RegisterAll();
-			if (prefs != null) EngineHost.PrefsPath = prefs;
 			EngineHost.LoadScene(scene);
 			EngineHost.RunFrames(1);
 			string line;

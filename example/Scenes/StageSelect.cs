@@ -18,24 +18,26 @@ namespace ChalkDashExample
 			GameObject scene = ss.selectScene = Make("SelectScene");
 			ss.RetrunButton = Sprite("ReturnButton", scene, "bt_return").gameObject;
 
-			// World map. SelectWorld's OnEnable needs its WorldController: wire it inactive, as a scene loads.
-			GameObject wgo = Make("SelectWorld", scene);
+			// World map: WorldController slides the two worlds, SelectWorld under it shows or hides the map
+			// (WorldController stays active while the map is hidden). SelectWorld's OnEnable needs its WorldController: wire it inactive, as a scene loads.
+			var wc = ss.WorldControllerSC = Make<WorldController>("WorldController", scene);
+			GameObject wgo = Make("SelectWorld", wc.gameObject);
 			wgo.SetActive(false);
 			var world = ss.selectWorld = wgo.AddComponent<SelectWorld>();
 			world.stageSelect = ss;
-			var wc = ss.WorldControllerSC = world.WolrdCon = Make<WorldController>("WorldController", wgo);
+			world.WolrdCon = wc;
 			wc.SelectWorldSc = world;
 			wc.StageSelectSc = ss;
-			wc.DefWorld = ss.DefWorld = Make("DefWorld", wc.gameObject);
-			wc.AnotherWorld = ss.AnoWorld = Make("AnoWorld", wc.gameObject, 133.4f);
-			Sprite("LeftArrow", wgo, "arrow_left");
-			wc.RightArrow = Sprite("RightArrow", wgo, "arrow_right").gameObject;
-			world.selectChara = Walker("WorldChara", wc.gameObject);
+			wc.DefWorld = ss.DefWorld = Make("DefWorld", wgo);
+			wc.AnotherWorld = ss.AnoWorld = Make("AnoWorld", wgo, 133.4f);
+			Sprite("LeftArrow", ss.AnoWorld, "arrow_left");
+			wc.RightArrow = Sprite("RightArrow", ss.DefWorld, "arrow_right").gameObject;
+			world.selectChara = Walker("WorldChara", wgo);
 			wc.Player = world.selectChara.gameObject;
 
 			// Areas on the path: area i stands on path point stageIndex[i]; the points between lead from one to the next.
-			int[] stageIndex = { 0, 2, 6, 11, 15, 18, 22, 26, 31, 35 };
-			GameObject roots = Make("AreaRoot", wc.gameObject);
+			int[] stageIndex = (int[])Get(world, "stageIndex");
+			GameObject roots = Make("AreaRoot", wgo);
 			world.AreaRoot = new GameObject[36];
 			world.AreaPath = new AreaCheck[10];
 			for (int i = 0; i < 10; i++)
@@ -56,10 +58,10 @@ namespace ChalkDashExample
 					world.AreaRoot[k] = Make("Root" + k, roots, p.x, p.y);
 				}
 			}
-			world.endlessArea = MakeAreaCheck("EndlessArea", wc.gameObject, world, 11, AreaCheck.StageFlag.EndlessStage, "endless_area");
+			world.endlessArea = MakeAreaCheck("EndlessArea", wgo, world, 11, AreaCheck.StageFlag.EndlessStage, "endless_area");
 			world.endlessArea.transform.localPosition = new Vector3(-30f, 25f, 0f);
 			Make<EndlessBoard>("EndlessBoard", world.endlessArea.gameObject, 0, 6).gameObject.AddComponent<tk2dSprite>().SetSprite("endless_board");
-			world.bonusArea = MakeAreaCheck("BonusArea", wc.gameObject, world, 12, AreaCheck.StageFlag.BonusStage, "bonus_area");
+			world.bonusArea = MakeAreaCheck("BonusArea", wgo, world, 12, AreaCheck.StageFlag.BonusStage, "bonus_area");
 			world.bonusArea.transform.localPosition = new Vector3(30f, 25f, 0f);
 			world.inBt = Sprite("InBt", wgo, "bt_in").gameObject;
 

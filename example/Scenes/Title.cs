@@ -12,7 +12,7 @@ namespace ChalkDashExample
 			MainCamera();
 			var title = Make<TitleBase>("Title");
 			title.fade = MakeFade();
-			Sprite("TitleLogo", null, "title_logo");
+			Sprite("TitleLogo", null, "title_logo").gameObject.AddComponent<LocalizationTexture>();
 
 			// 背景: one of the prefabs is put under BackGround at start
 			var bg = new GameObject[3];

@@ -86,8 +86,8 @@ public class Player : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		// チュートリアル中とやられた後は止まる
-		rigidbody.isKinematic = tutorial.showFlg || PlayerState == PLAYER_ST.STATE_DEAD;
+		// チュートリアル中とやられた後、リザルト中は止まる
+		rigidbody.isKinematic = tutorial.showFlg || PlayerState == PLAYER_ST.STATE_DEAD || PlayerState == PLAYER_ST.STATE_RESULT;
 		if (rigidbody.isKinematic) {
 			return;
 		}
@@ -133,6 +133,8 @@ public class Player : MonoBehaviour {
 
 	public void PlayerStart () {
 		PlayerState = PLAYER_ST.STATE_NORMAL;
+		// プレイ回数
+		PlayerPrefs.SetString (Define.DEFINE_PLAY_COUNT, (int.Parse (PlayerPrefs.GetString (Define.DEFINE_PLAY_COUNT, "0")) + 1).ToString ());
 		SetHitSize (status.hit_radius);
 		GetComponent<tk2dSpriteAnimator> ().Play (status.animation);
 	}
@@ -271,6 +273,7 @@ public class Player : MonoBehaviour {
 	// ボスに負けた
 	void BossLose() {
 		PlayerState = PLAYER_ST.STATE_RESULT;
+		result.mResultTips.State = ResultTips.DEAD_RIVAL;
 		SeStop ();
 		rival.BossWin ();
 		BossLoseAnime anime = (BossLoseAnime)Instantiate (bossLoseAnime, transform.position, transform.rotation);
