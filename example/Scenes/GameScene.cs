@@ -4,8 +4,7 @@ namespace ChalkDashExample
 {
 	public static partial class Scenes
 	{
-		// Scene "GameScene": the run of SELECT_AREA / SELECT_STAGE. The stage parts load as blank placeholders,
-		// so a floor stands in for the start part's ground; the rest of the course is drawn with chalk.
+		// Scene "GameScene": the run of SELECT_AREA / SELECT_STAGE on the stage parts below.
 		static void GameScene()
 		{
 			Audio();
@@ -13,10 +12,6 @@ namespace ChalkDashExample
 			cam.orthographicSize = 37.5f;
 			cam.transform.position = new Vector3(130, 37.5f, -10);
 			Fade fade = MakeFade();
-
-			BoxCollider floor = Make<BoxCollider>("StartFloor", null, 175, 20);
-			floor.tag = "Floor";
-			floor.size = new Vector3(150, 10, 20);
 
 			// The runner and the rival (made before MapManager, whose Start may make the rival small).
 			Player player = Runner("Player", 142, "player_dash1").AddComponent<Player>();
@@ -47,7 +42,7 @@ namespace ChalkDashExample
 
 			// The course: parts placed under EndlessMap, one sprite collection per area.
 			MapManager map = Make<MapManager>("MapManager");
-			map.EndlessMap = Make("EndlessMap");
+			map.EndlessMap = Make("EndlessMap", null, MAP_WIDTH / 2);	// the first part fills the first screen
 			map.camera_object = cam.gameObject;
 			map.player = player;
 			map.rival = rival;
@@ -98,6 +93,50 @@ namespace ChalkDashExample
 			touch.result = result;
 			Sprite("PauseButton", touch.gameObject, "bt_pause");
 			Sprite("EraserButton", touch.gameObject, "bt_eraser");
+		}
+
+		const float MAP_WIDTH = 133.35f, PIT = 23f, FLOOR_TOP = 25f;
+
+		// A stage part as Resources/StageMapParts would hold it, in its plainest working form (the level design is
+		// not part of the project): from its left end a floor (the ground art) across MAP_WIDTH ending in a pit,
+		// one BigStar above the floor, the goal parts' Goal, and the rival's jump before the pit for each area.
+		static GameObject StagePart(string name)
+		{
+			GameObject go = EngineHost.Prefab(name);
+			MapParts part = go.AddComponent<MapParts>();
+			BoxCollider floor = Piece<BoxCollider>("Floor", go, (MAP_WIDTH - PIT) / 2, FLOOR_TOP - 20);
+			floor.tag = "Floor";
+			floor.size = new Vector3(MAP_WIDTH - PIT, 40, 20);
+			part.groundList.Add(floor.gameObject.AddComponent<tk2dSprite>());
+			part.edgeList.Add(Piece<tk2dSprite>("Edge", go, MAP_WIDTH - PIT, FLOOR_TOP));
+			Trigger("BigStar", go, 90, FLOOR_TOP + 6, 4, 4).AddComponent<tk2dSprite>().SetSprite("big_star");
+			if (name == "StageMapG" || name == "StageMapGr") Trigger("Goal", go, MAP_WIDTH / 2, FLOOR_TOP + 20, 2, 40).AddComponent<tk2dSprite>().SetSprite("goal");
+			for (int n = 1; n <= 5; n++)
+			{
+				GameObject rivalMap = Piece<Transform>("RivalMap" + n, go, 0, 0).gameObject;
+				RivalAction jump = Trigger("Untagged", rivalMap, MAP_WIDTH - PIT - 20, FLOOR_TOP + 5, 2, 20).AddComponent<RivalAction>();
+				jump.Move = new Vector2(50, 45);
+				jump.ResetVelocity = true;
+				Set(part, "rivalObject_Map" + n, rivalMap);
+			}
+			return go;
+		}
+
+		static T Piece<T>(string name, GameObject part, float x, float y) where T : Component
+		{
+			GameObject go = EngineHost.Prefab(name);
+			go.transform.parent = part.transform;
+			go.transform.localPosition = new Vector3(x, y, 0);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		static GameObject Trigger(string tag, GameObject part, float x, float y, float width, float height)
+		{
+			BoxCollider box = Piece<BoxCollider>(tag, part, x, y);
+			box.tag = tag;
+			box.isTrigger = true;
+			box.size = new Vector3(width, height, 10);
+			return box.gameObject;
 		}
 
 		// A runner: sprite, animator, body (gravity of its own), box.

@@ -18,6 +18,7 @@ namespace UnityEngine
 	public static class EngineHost
 	{
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Func<string, GameObject>> assets = new Dictionary<string, Func<string, GameObject>>();
 		static readonly List<string> history = new List<string>();
 		static readonly List<string> log = new List<string>();
 		static string loadedScene;
@@ -67,6 +68,16 @@ namespace UnityEngine
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+
+		// The prefabs that Resources.Load gives for the paths in a folder, built by name (kept as the scenes are).
+		public static void RegisterAssets(string folder, Func<string, GameObject> build) { assets[folder] = build; }
+
+		internal static GameObject Asset(string path)
+		{
+			Func<string, GameObject> build;
+			int i = path.LastIndexOf('/');
+			return i > 0 && assets.TryGetValue(path.Substring(0, i), out build) ? build(path.Substring(i + 1)) : null;
+		}
 
 		// At once: every live object not kept by DontDestroyOnLoad is destroyed, then the scene's builder runs.
 		public static void LoadScene(string name)

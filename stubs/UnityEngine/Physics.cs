@@ -287,8 +287,9 @@ namespace UnityEngine
 
 			Dictionary<long, Contact> before = contacts;
 			contacts = now;
+			// A collider that an earlier message of this step turned off or destroyed sends no more.
 			foreach (KeyValuePair<long, Contact> kv in now)
-				Notify(kv.Value, before.ContainsKey(kv.Key) ? "Stay" : "Enter");
+				if (Usable(kv.Value.a) && Usable(kv.Value.b)) Notify(kv.Value, before.ContainsKey(kv.Key) ? "Stay" : "Enter");
 			foreach (KeyValuePair<long, Contact> kv in before)
 				if (!now.ContainsKey(kv.Key) && Usable(kv.Value.a) && Usable(kv.Value.b)) Notify(kv.Value, "Exit");
 		}

@@ -218,7 +218,7 @@ namespace UnityEngine
 	}
 
 	// The game's art, sounds and level prefabs are not part of the project: a load gives a blank placeholder
-	// named after the asset (the path's last part), the same one for the same path.
+	// named after the asset (the path's last part), or what the host side registered for its folder, the same one for the same path.
 	public static class Resources
 	{
 		internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
@@ -236,7 +236,7 @@ namespace UnityEngine
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
 			{
-				GameObject prefab = Engine.NewPrefab(name);
+				GameObject prefab = EngineHost.Asset(path) ?? Engine.NewPrefab(name);
 				o = prefab;
 				if (typeof(Component).IsAssignableFrom(type))
 					o = prefab.GetComponent(type) ?? prefab.AddComponent(type);
