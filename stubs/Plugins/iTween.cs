@@ -30,9 +30,6 @@ public class iTween : MonoBehaviour
 	Vector3 amount, from, to;
 	Color colorFrom, colorTo;
 	Vector3[] path;
-	string onComplete;
-	GameObject onCompleteTarget;
-	object onCompleteParams;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -57,7 +54,7 @@ public class iTween : MonoBehaviour
 	public static void Stop(GameObject target)
 	{
 		if (target == null) return;
-		foreach (iTween t in target.GetComponents<iTween>()) t.Finish(false);
+		foreach (iTween t in target.GetComponents<iTween>()) t.Finish();
 	}
 
 	static void Launch(GameObject target, Hashtable args, Kind kind, Mode mode)
@@ -77,10 +74,7 @@ public class iTween : MonoBehaviour
 		t.amount = new Vector3(t.hasX ? Num(a["x"]) : 0f, t.hasY ? Num(a["y"]) : 0f, t.hasZ ? Num(a["z"]) : 0f);
 		if (a.ContainsKey("color")) t.colorTo = (Color)a["color"];
 		else if (kind == Kind.Color) t.colorTo = t.GetColor();
-		if (kind == Kind.Move && a.ContainsKey("path")) t.path = PathPoints(a["path"], t.local);
-		t.onComplete = a["oncomplete"] as string;
-		t.onCompleteTarget = a["oncompletetarget"] as GameObject;
-		t.onCompleteParams = a["oncompleteparams"];
+		if (kind == Kind.Move && a.ContainsKey("path")) t.path = PathPoints(a["path"]);
 		if (mode == Mode.From)
 		{
 			// The given value at once, then back to where the object was.
@@ -109,15 +103,10 @@ public class iTween : MonoBehaviour
 		return default(T);
 	}
 
-	static Vector3[] PathPoints(object o, bool local)
+	static Vector3[] PathPoints(object o)
 	{
 		Vector3[] v = o as Vector3[];
-		if (v != null) return (Vector3[])v.Clone();
-		Transform[] tr = o as Transform[];
-		if (tr == null) return null;
-		v = new Vector3[tr.Length];
-		for (int i = 0; i < tr.Length; i++) v[i] = local ? tr[i].localPosition : tr[i].position;
-		return v;
+		return v == null ? null : (Vector3[])v.Clone();
 	}
 
 	Vector3 Merge(Vector3 now)
@@ -129,8 +118,8 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		running = true;
-		foreach (iTween o in GetComponents<iTween>())
-			if (o != this && o.running && !o.stopped && o.kind == kind) o.Finish(false);
+		foreach (iTween o in gameObject.GetComponents<iTween>())
+			if (o != this && o.running && !o.stopped && o.kind == kind) o.Finish();
 		if (kind == Kind.Color) { colorFrom = GetColor(); return; }
 		if (mode != Mode.From) from = Get();
 		if (kind == Kind.Shake || kind == Kind.Punch) to = from;
@@ -165,7 +154,7 @@ public class iTween : MonoBehaviour
 		elapsed += dt;
 		if (time > 0f && elapsed < time) { Apply(elapsed / time); return; }
 		Apply(1f);
-		if (loop == LoopType.none) { Finish(true); return; }
+		if (loop == LoopType.none) { Finish(); return; }
 		elapsed = time > 0f ? Math.Min(elapsed - time, time) : 0f;
 		if (loop == LoopType.pingPong) reverse = !reverse;
 		wait = delay;
@@ -286,14 +275,10 @@ public class iTween : MonoBehaviour
 		if (r != null && r.material != null) r.material.color = c;
 	}
 
-	void Finish(bool completed)
+	void Finish()
 	{
 		if (stopped) return;
 		stopped = true;
 		Destroy(this);
-		if (!completed || string.IsNullOrEmpty(onComplete)) return;
-		GameObject target = onCompleteTarget != null ? onCompleteTarget : gameObject;
-		if (onCompleteParams != null) target.SendMessage(onComplete, onCompleteParams);
-		else target.SendMessage(onComplete);
 	}
 }

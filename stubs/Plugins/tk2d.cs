@@ -99,12 +99,6 @@ public class tk2dBaseSprite : MonoBehaviour, IHostShown
 		SetSprite(newSpriteId);
 	}
 
-	public bool SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
-	{
-		if (newCollection != null) collection = newCollection;
-		return SetSprite(spriteName);
-	}
-
 	// What the screen shows: the sprite's name, nothing when hidden, see-through or never set.
 	public virtual string HostShown()
 	{
@@ -128,7 +122,6 @@ public class tk2dClippedSprite : tk2dBaseSprite
 // as the game names its frames (a character's animation + "1" is its first frame).
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public string defaultClipName;
 	public int clipFrames = 4;
 
 	string clip;
@@ -146,13 +139,11 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	}
 
 	public float ClipFps { get { return fps; } set { fps = value; } }
-	public bool Playing { get { return playing; } }
-	public string CurrentClipName { get { return clip; } }
 
-	// Plays the current clip, else the default one, else the clip the sprite shows a frame of.
+	// Plays the current clip, else the clip the sprite shows a frame of.
 	public void Play()
 	{
-		string c = !string.IsNullOrEmpty(clip) ? clip : !string.IsNullOrEmpty(defaultClipName) ? defaultClipName : ClipOf(Sprite.GetTextureName());
+		string c = !string.IsNullOrEmpty(clip) ? clip : ClipOf(Sprite.GetTextureName());
 		Play(c);
 	}
 
