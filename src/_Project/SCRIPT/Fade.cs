@@ -10,7 +10,7 @@ public class Fade : MonoBehaviour
 	// フェードに使うスプライト
 	public tk2dSprite sprite;
 	// フェード時間
-	public float fadeTime = 0.5f;
+	const float FADE_TIME = 0.5f;
 
 	private bool fading = false;
 
@@ -32,9 +32,9 @@ public class Fade : MonoBehaviour
 
 	IEnumerator _FadeIn()
 	{
-		for (float t = fadeTime; t > 0f && !fading; t -= Time.deltaTime)
+		for (float t = FADE_TIME; t > 0f && !fading; t -= Time.deltaTime)
 		{
-			SetAlpha(t / fadeTime);
+			SetAlpha(t / FADE_TIME);
 			yield return null;
 		}
 		if (!fading)
@@ -46,9 +46,9 @@ public class Fade : MonoBehaviour
 	IEnumerator _FadeOut(string _scene)
 	{
 		fading = true;
-		for (float t = 0f; t < fadeTime; t += Time.deltaTime)
+		for (float t = 0f; t < FADE_TIME; t += Time.deltaTime)
 		{
-			SetAlpha(t / fadeTime);
+			SetAlpha(t / FADE_TIME);
 			yield return null;
 		}
 		SetAlpha(1f);
@@ -57,10 +57,6 @@ public class Fade : MonoBehaviour
 
 	void SetAlpha(float _a)
 	{
-		if (sprite == null)
-		{
-			return;
-		}
 		Color c = sprite.color;
 		c.a = _a;
 		sprite.color = c;

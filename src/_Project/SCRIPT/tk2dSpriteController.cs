@@ -23,7 +23,6 @@ public class tk2dSpriteController : MonoBehaviour
 	// 表示中のスプライト名
 	public string TextureName
 	{
-		get { return Sprite.CurrentSprite.name; }
 		set { Sprite.SetSprite(value); }
 	}
 
