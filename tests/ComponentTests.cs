@@ -213,7 +213,8 @@ namespace ChalkDashTests
 			for (int i = 0; i < 4; i++)
 			{
 				Run("wait 0.5");
-				angles.Add(Mathf.DeltaAngle(0, board.transform.eulerAngles.z));
+				float z = board.transform.eulerAngles.z;
+				angles.Add(z > 180f ? z - 360f : z);
 			}
 			Assert.Equal(new[] { -10f, -20f, -10f, 0f }, angles.Select(a => (float)Math.Round(a)));
 		}

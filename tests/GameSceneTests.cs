@@ -11,7 +11,7 @@ namespace ChalkDashTests
 	{
 		protected const float MAP_WIDTH = 133.35f;
 
-		protected static Player Runner { get { return Object.FindObjectOfType<Player>(); } }
+		protected static Player Runner { get { return (Player)Object.FindObjectOfType(typeof(Player)); } }
 		protected static Rival TheRival { get { return EngineHost.Find("Rival").GetComponent<Rival>(); } }
 
 		// Loads the stage, and runs through the countdown when start.
@@ -56,7 +56,7 @@ namespace ChalkDashTests
 		public void StageParts_AreLaidOutUnderEndlessMapAsTheRunnerAdvances()
 		{
 			// The level art is not part of the project: the test gives a placeholder part a ground and an edge.
-			MapParts prefab = Resources.Load<MapParts>("StageMapParts/StageMap126");
+			MapParts prefab = (MapParts)Resources.Load("StageMapParts/StageMap126", typeof(MapParts));
 			foreach (string n in new[] { "ground", "edge" })
 			{
 				GameObject g = EngineHost.Prefab(n);
@@ -87,7 +87,7 @@ namespace ChalkDashTests
 			{
 				Runner.transform.position = new Vector3(i * MAP_WIDTH + 5, 31, 0);
 				EngineHost.RunFrames(2);
-				foreach (MapParts m in Parts) seen[Mathf.RoundToInt(m.transform.position.x / MAP_WIDTH)] = m.name.Replace("(Clone)", "");
+				foreach (MapParts m in Parts) seen[(int)System.Math.Round(m.transform.position.x / MAP_WIDTH)] = m.name.Replace("(Clone)", "");
 			}
 			return seen;
 		}
@@ -98,7 +98,7 @@ namespace ChalkDashTests
 			Play(11, 1, start: false);
 			Dictionary<int, string> endless = Walk(8);
 			Assert.Equal("StageMap0e", endless[0]);
-			MapManager map = Object.FindObjectOfType<MapManager>();
+			MapManager map = (MapManager)Object.FindObjectOfType(typeof(MapManager));
 			string[] lists = new[] { "EndlessEasyMapList", "EndlessHardMapList", "EndlessChilkMapList", "EndlessComboMapList" }
 				.SelectMany(l => (string[])Scenes.Get(map, l)).ToArray();
 			Assert.Equal(10, endless.Count);
@@ -196,9 +196,9 @@ namespace ChalkDashTests
 
 			for (int i = 0; i < 20; i++) Run("mouse down 700 100", "mouse move 1330 700", "mouse up 1330 700");
 			Assert.Equal(0, Chalk);
-			int lines = Object.FindObjectsOfType(typeof(BoxCollider)).Count(c => c.name == "Line");
+			int lines = Runner.linedraw.GetComponentsInChildren<BoxCollider>().Count(c => c.name == "Line");
 			Draw();
-			Assert.Equal(lines, Object.FindObjectsOfType(typeof(BoxCollider)).Count(c => c.name == "Line"));
+			Assert.Equal(lines, Runner.linedraw.GetComponentsInChildren<BoxCollider>().Count(c => c.name == "Line"));
 		}
 
 		[Fact]

@@ -45,9 +45,9 @@ namespace ChalkDashTests
 			Assert.Equal(1, Count("Play BGM_TITLE"));
 			Assert.Equal(6, Count("Ad: interstitial TITLE"));
 			Assert.Equal(6, Count("Ad: banner CENTER shown"));
-			Transform bg = EngineHost.Find("BackGroundParent").transform;
-			Assert.Equal(1, bg.childCount);
-			Assert.Matches(@"^BackGround\d\(Clone\)$", bg.GetChild(0).name);
+			Transform[] bg = EngineHost.Find("BackGroundParent").GetComponentsInChildren<Transform>();
+			Assert.Equal(2, bg.Length); // the parent and its one child
+			Assert.Matches(@"^BackGround\d\(Clone\)$", bg[1].name);
 		}
 
 		[Fact]
@@ -103,7 +103,7 @@ namespace ChalkDashTests
 			Assert.Equal(first, tip.text);
 			Run("wait 0.4");
 			Assert.NotEqual(first, tip.text);
-			Assert.Equal("Tips その" + (UnityEngine.Object.FindObjectOfType<Tips>().random + 1), tip.text);
+			Assert.Equal("Tips その" + (((Tips)UnityEngine.Object.FindObjectOfType(typeof(Tips))).random + 1), tip.text);
 			EngineHost.Language = SystemLanguage.English;
 			Load("Title");
 			Assert.Equal("12", EngineHost.Find("PlayCountText").GetComponent<TextMesh>().text);
@@ -164,7 +164,7 @@ namespace ChalkDashTests
 			Run("wait 0.2", "key Escape");
 			GameObject anchor = EngineHost.Find("DialogAnchor");
 			Assert.True(anchor.activeSelf);
-			var dialog = UnityEngine.Object.FindObjectOfType<AppQuitDialog>();
+			var dialog = (AppQuitDialog)UnityEngine.Object.FindObjectOfType(typeof(AppQuitDialog));
 			int ad = Array.IndexOf((Texture[])ChalkDashExample.Scenes.Get(dialog, "adTex"), EngineHost.Find("AdImage").GetComponent<RawImage>().texture);
 			Run("send AppQuitDialog ClickAdBtn");
 			Assert.Equal("OpenURL " + ((string[])ChalkDashExample.Scenes.Get(dialog, "adUrl"))[ad], Log.Last());

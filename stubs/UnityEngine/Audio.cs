@@ -16,7 +16,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 
 		// A clip that does not loop plays for its length (in real time, as sound ignores timeScale).
 		public bool isPlaying { get { return playing && (loop || Engine.realtime <= endAt); } }
@@ -41,13 +40,6 @@ namespace UnityEngine
 			if (!isPlaying) { playing = false; return; }
 			playing = false;
 			Engine.Write("Stop " + ClipName);
-		}
-
-		public void Pause()
-		{
-			if (!isPlaying) return;
-			playing = false;
-			Engine.Write("Pause " + ClipName);
 		}
 	}
 }

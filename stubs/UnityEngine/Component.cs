@@ -17,27 +17,19 @@ namespace UnityEngine
 		public override string name { get { return go == null ? base.name : go.name; } set { if (go == null) base.name = value; else go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
-		public bool CompareTag(string tag) { return go.CompareTag(tag); }
-
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Camera camera { get { return go.camera; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
+		public Camera camera { get { return go.GetComponent<Camera>(); } }
 
 		// After Instantiate copied the fields of the original into this copy.
 		internal virtual void OnCopied() { }
@@ -65,20 +57,14 @@ namespace UnityEngine
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Engine.StartCoroutine(this, routine, null);
+			return Engine.StartCoroutine(this, routine);
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return StartByName(methodName, false, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value) { return StartByName(methodName, true, value); }
-
-		Coroutine StartByName(string methodName, bool hasArg, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = Messages.Find(GetType(), methodName, hasArg ? 1 : 0);
+			MethodInfo m = Messages.Find(GetType(), methodName, 0);
 			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -90,16 +76,9 @@ namespace UnityEngine
 				return null;
 			}
 			IEnumerator routine;
-			try { routine = (IEnumerator)m.Invoke(this, hasArg ? new object[] { value } : null); }
+			try { routine = (IEnumerator)m.Invoke(this, null); }
 			catch (TargetInvocationException e) { Messages.LogException(e.InnerException); return null; }
-			return Engine.StartCoroutine(this, routine, methodName);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.methodName == methodName) c.done = true;
-			coroutines.RemoveAll(c => c.done);
+			return Engine.StartCoroutine(this, routine);
 		}
 
 		public void StopAllCoroutines()
@@ -109,10 +88,6 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
-
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method.Name == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -120,8 +95,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string methodName;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object waitFor;
 		internal double waitUntil;
 		internal int yieldFrame;
@@ -155,8 +129,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static bool Has(Component c, string name) { return Find(c.GetType(), name, 0) != null; }
-
 		// A life-cycle message without argument; true when the component has the method.
 		internal static bool Call(Component c, string name)
 		{
@@ -174,7 +146,7 @@ namespace UnityEngine
 			catch (ArgumentException e) { Debug.LogError("Failed to call function " + m.Name + " of class " + c.GetType().Name + ": " + e.Message); return; }
 			IEnumerator routine = result as IEnumerator;
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (routine != null && mb != null) Engine.StartCoroutine(mb, routine, m.Name);
+			if (routine != null && mb != null) Engine.StartCoroutine(mb, routine);
 		}
 
 		internal static void LogException(Exception e)
@@ -183,7 +155,7 @@ namespace UnityEngine
 		}
 
 		// SendMessage: every script of an active object that has the method gets it (disabled ones too).
-		internal static void Send(GameObject go, string name, bool hasArg, object value, SendMessageOptions options)
+		internal static void Send(GameObject go, string name, bool hasArg, object value, bool requireReceiver)
 		{
 			if (go == null || !go.activeInHierarchy) return;
 			bool received = false;
@@ -192,7 +164,7 @@ namespace UnityEngine
 				if (c.destroyed || !(c is MonoBehaviour)) continue;
 				if (Deliver(c, name, hasArg, value)) received = true;
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received && requireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 

@@ -110,7 +110,7 @@ namespace UnityEngine
 		public static void SendAll(string message, object arg)
 		{
 			foreach (GameObject g in new List<GameObject>(Engine.Live()))
-				if (!g.destroyed && g.activeInHierarchy) Messages.Send(g, message, arg != null, arg, SendMessageOptions.DontRequireReceiver);
+				if (!g.destroyed && g.activeInHierarchy) Messages.Send(g, message, arg != null, arg, false);
 		}
 
 		public static GameObject Find(string name)
@@ -409,7 +409,6 @@ namespace UnityEngine
 			Each("Update");
 			RunCoroutines();
 			RunInvokes();
-			Each("LateUpdate");
 			ProcessDestroys();
 			if (pendingLevel != null)
 			{
@@ -463,7 +462,7 @@ namespace UnityEngine
 
 		// ---- coroutines and invokes ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) { Debug.LogError("Coroutine couldn't be started: the routine is null"); return null; }
 			if (mb.destroyed || mb.go == null || !mb.go.live || !mb.go.activeInHierarchy)
@@ -471,47 +470,32 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, methodName = methodName };
-			co.stack.Push(routine);
+			Coroutine co = new Coroutine { owner = mb, routine = routine };
 			mb.coroutines.Add(co);
 			if (!running.Contains(mb)) running.Add(mb);
 			Step(co);
 			return co;
 		}
 
-		// Runs the coroutine to its next yield; a yielded IEnumerator runs inside it.
+		// Runs the coroutine to its next yield.
 		static void Step(Coroutine co)
 		{
-			while (!co.done)
-			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Messages.LogException(e); co.done = true; return; }
-				if (co.done) return;
-				if (!more)
-				{
-					co.stack.Pop();
-					if (co.stack.Count == 0) { co.done = true; return; }
-					continue;
-				}
-				object y = top.Current;
-				IEnumerator nested = y as IEnumerator;
-				if (nested != null) { co.stack.Push(nested); continue; }
-				co.waitFor = y;
-				co.yieldFrame = frame;
-				WaitForSeconds w = y as WaitForSeconds;
-				if (w != null) co.waitUntil = time + w.seconds;
-				return;
-			}
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { Messages.LogException(e); co.done = true; return; }
+			if (co.done) return;
+			if (!more) { co.done = true; return; }
+			object y = co.routine.Current;
+			co.waitFor = y;
+			co.yieldFrame = frame;
+			WaitForSeconds w = y as WaitForSeconds;
+			if (w != null) co.waitUntil = time + w.seconds;
 		}
 
 		static bool Ready(Coroutine co)
 		{
 			if (co.yieldFrame >= frame) return false;
 			if (co.waitFor is WaitForSeconds) return time >= co.waitUntil - Slack;
-			Coroutine inner = co.waitFor as Coroutine;
-			if (inner != null) return inner.done;
 			return true;
 		}
 
@@ -582,12 +566,6 @@ namespace UnityEngine
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			Component comp = original as Component;
 			GameObject src = comp != null ? comp.gameObject : original as GameObject;
-			if (src == null)
-			{
-				Object copy = original.ShallowCopy();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			bool old = makingPrefab;
 			makingPrefab = true;
@@ -616,7 +594,6 @@ namespace UnityEngine
 		{
 			GameObject g = new GameObject(src.name);
 			g.tag = src.tag;
-			g.layer = src.layer;
 			g.activeSelfField = src.activeSelfField;
 			map[src] = g;
 			map[src.transform] = g.transform;
@@ -677,7 +654,6 @@ namespace UnityEngine
 			Array array = value as Array;
 			if (array != null)
 			{
-				if (array.Rank != 1) return array.Clone();
 				Array a = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; i++) a.SetValue(Remap(array.GetValue(i), map), i);
 				return a;

@@ -14,8 +14,6 @@ namespace UnityEngine
 		readonly Transform tr;
 		string tagField = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -29,7 +27,6 @@ namespace UnityEngine
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagField; } set { tagField = value; } }
-		public int layer { get; set; }
 
 		public bool activeSelf { get { return activeSelfField; } }
 
@@ -54,8 +51,6 @@ namespace UnityEngine
 			else if (was && !now) Engine.Deactivate(this);
 		}
 
-		public bool CompareTag(string tag) { return tagField == tag; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
@@ -69,25 +64,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in components)
 				if (!c.destroyed && c is T) list.Add((T)(object)c);
 			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -107,10 +89,8 @@ namespace UnityEngine
 			foreach (Transform child in g.tr.children.ToArray()) Collect(child.go, includeInactive, list);
 		}
 
-		public void SendMessage(string methodName) { Messages.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, true, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, true, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, false, null, options); }
+		public void SendMessage(string methodName) { Messages.Send(this, methodName, false, null, true); }
+		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, true, value, true); }
 
 		public static GameObject FindWithTag(string tag)
 		{
@@ -124,7 +104,5 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity 4): Object (destroy, find, instantiate), the script attributes and small enums.
+// Stand-in for UnityEngine (Unity 4): Object (destroy, find, instantiate) and the script attributes.
 // Not Unity's code; written from the game's calls.
 using System;
 using System.Collections.Generic;
@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t)
@@ -56,16 +54,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindAll(type)).ToArray(); }
-
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original, false, default(Vector3), default(Quaternion)); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, true, position, rotation); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }

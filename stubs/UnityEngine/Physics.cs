@@ -86,7 +86,7 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			float t;
 			if (!Physics.RayBox(ray, bounds, out t) || t > maxDistance) return false;
-			hitInfo = new RaycastHit(this, ray, t);
+			hitInfo = new RaycastHit(this);
 			return true;
 		}
 	}
@@ -97,14 +97,6 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 
 		internal override void LocalBox(out Vector3 c, out Vector3 s) { c = center; s = size; }
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-
-		internal override void LocalBox(out Vector3 c, out Vector3 s) { c = center; s = Vector3.one * (2f * radius); }
 	}
 
 	public class CapsuleCollider : Collider
@@ -125,30 +117,10 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		Collider hitCollider;
-		public Vector3 point;
-		public Vector3 normal;
-		public float distance;
 
-		internal RaycastHit(Collider c, Ray ray, float t)
-		{
-			hitCollider = c;
-			distance = t;
-			point = ray.GetPoint(t);
-			normal = -ray.direction;
-		}
+		internal RaycastHit(Collider c) { hitCollider = c; }
 
 		public Collider collider { get { return hitCollider; } }
-		public Rigidbody rigidbody { get { return hitCollider == null ? null : hitCollider.attachedRigidbody; } }
-
-		public Transform transform
-		{
-			get
-			{
-				if (hitCollider == null) return null;
-				Rigidbody rb = hitCollider.attachedRigidbody;
-				return rb != null ? rb.transform : hitCollider.transform;
-			}
-		}
 	}
 
 	public class Collision
@@ -157,10 +129,7 @@ namespace UnityEngine
 
 		internal Collision(Collider other) { this.other = other; }
 
-		public Collider collider { get { return other; } }
-		public Rigidbody rigidbody { get { return other.attachedRigidbody; } }
-		public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : other.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
+		public GameObject gameObject { get { Rigidbody rb = other.attachedRigidbody; return rb != null ? rb.gameObject : other.gameObject; } }
 	}
 
 	public static class Physics
@@ -191,7 +160,7 @@ namespace UnityEngine
 				if (RayBox(ray, c.bounds, out t) && t <= bestT) { best = c; bestT = t; }
 			}
 			if (best == null) return false;
-			hitInfo = new RaycastHit(best, ray, bestT);
+			hitInfo = new RaycastHit(best);
 			return true;
 		}
 

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
 		public Camera() { all.Add(this); }
@@ -77,8 +76,6 @@ namespace UnityEngine
 			}
 			set { mat = value; ownMaterial = true; }
 		}
-
-		public Material[] materials { get { return new Material[] { material }; } set { if (value != null && value.Length > 0) material = value[0]; } }
 
 		internal override void OnCopied() { ownMaterial = false; }
 	}

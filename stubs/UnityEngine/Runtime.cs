@@ -156,7 +156,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return EngineHost.Platform; } }
 		public static SystemLanguage systemLanguage { get { return EngineHost.Language; } }
-		public static string loadedLevelName { get { return EngineHost.LoadedScene; } }
 		public static int targetFrameRate { get; set; }
 
 		// The scene loads at the end of the current frame.
@@ -186,8 +185,6 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeRight { get; set; }
 		public static ScreenOrientation orientation { get; set; }
 
-		public static void SetResolution(int width, int height, bool fullscreen) { w = width; h = height; }
-
 		internal static void Reset()
 		{
 			w = 1334; h = 750;
@@ -199,7 +196,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Write(Text(message)); }
-		public static void LogWarning(object message) { Engine.Write("Warning: " + Text(message)); }
 		public static void LogError(object message) { Engine.Write("Error: " + Text(message)); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
@@ -224,8 +220,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
 		public static Object Load(string path, Type type)
 		{

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 lp;
 		internal Quaternion lr = Quaternion.identity;
@@ -56,10 +56,6 @@ namespace UnityEngine
 			Engine.Reparented(go, wasActive);
 		}
 
-		public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-
 		// A child by name, or by a path of names split by '/'.
 		public Transform Find(string name)
 		{
@@ -77,8 +73,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string name) { return Find(name); }
 
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 q = lp + lr * Vector3.Scale(ls, p);
@@ -90,9 +84,6 @@ namespace UnityEngine
 			Vector3 p = parentField == null ? w : parentField.InverseTransformPoint(w);
 			return Vector3.Divide(Quaternion.Inverse(lr) * (p - lp), ls);
 		}
-
-		// In the object's own axes, as Unity's default.
-		public void Translate(Vector3 translation) { position += rotation * translation; }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 		public void Rotate(Vector3 eulerAngles) { lr = (lr * Quaternion.Euler(eulerAngles)).Normalized(); }

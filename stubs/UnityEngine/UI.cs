@@ -21,8 +21,5 @@ namespace UnityEngine.UI
 		public string HostShown() { return texture == null ? null : "texture " + texture.name; }
 	}
 
-	public class Button : MonoBehaviour
-	{
-		public bool interactable = true;
-	}
+	public class Button : MonoBehaviour { }
 }
