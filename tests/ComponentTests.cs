@@ -213,8 +213,7 @@ namespace ChalkDashTests
 			for (int i = 0; i < 4; i++)
 			{
 				Run("wait 0.5");
-				float z = board.transform.eulerAngles.z;
-				angles.Add(z > 180f ? z - 360f : z);
+				angles.Add((board.transform.eulerAngles.z + 180) % 360 - 180);
 			}
 			Assert.Equal(new[] { -10f, -20f, -10f, 0f }, angles.Select(a => (float)Math.Round(a)));
 		}

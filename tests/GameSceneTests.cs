@@ -196,9 +196,9 @@ namespace ChalkDashTests
 
 			for (int i = 0; i < 20; i++) Run("mouse down 700 100", "mouse move 1330 700", "mouse up 1330 700");
 			Assert.Equal(0, Chalk);
-			int lines = Runner.linedraw.GetComponentsInChildren<BoxCollider>().Count(c => c.name == "Line");
+			int lines = Runner.linedraw.GetComponentsInChildren<BoxCollider>().Length;
 			Draw();
-			Assert.Equal(lines, Runner.linedraw.GetComponentsInChildren<BoxCollider>().Count(c => c.name == "Line"));
+			Assert.Equal(lines, Runner.linedraw.GetComponentsInChildren<BoxCollider>().Length);
 		}
 
 		[Fact]

@@ -46,7 +46,7 @@ namespace ChalkDashTests
 			Assert.Equal(6, Count("Ad: interstitial TITLE"));
 			Assert.Equal(6, Count("Ad: banner CENTER shown"));
 			Transform[] bg = EngineHost.Find("BackGroundParent").GetComponentsInChildren<Transform>();
-			Assert.Equal(2, bg.Length); // the parent and its one child
+			Assert.Equal(2, bg.Length);
 			Assert.Matches(@"^BackGround\d\(Clone\)$", bg[1].name);
 		}
 
@@ -103,7 +103,7 @@ namespace ChalkDashTests
 			Assert.Equal(first, tip.text);
 			Run("wait 0.4");
 			Assert.NotEqual(first, tip.text);
-			Assert.Equal("Tips その" + (((Tips)UnityEngine.Object.FindObjectOfType(typeof(Tips))).random + 1), tip.text);
+			Assert.Equal("Tips その" + (EngineHost.Find("Tips").GetComponent<Tips>().random + 1), tip.text);
 			EngineHost.Language = SystemLanguage.English;
 			Load("Title");
 			Assert.Equal("12", EngineHost.Find("PlayCountText").GetComponent<TextMesh>().text);
@@ -164,7 +164,7 @@ namespace ChalkDashTests
 			Run("wait 0.2", "key Escape");
 			GameObject anchor = EngineHost.Find("DialogAnchor");
 			Assert.True(anchor.activeSelf);
-			var dialog = (AppQuitDialog)UnityEngine.Object.FindObjectOfType(typeof(AppQuitDialog));
+			var dialog = EngineHost.Find("AppQuitDialog").GetComponent<AppQuitDialog>();
 			int ad = Array.IndexOf((Texture[])ChalkDashExample.Scenes.Get(dialog, "adTex"), EngineHost.Find("AdImage").GetComponent<RawImage>().texture);
 			Run("send AppQuitDialog ClickAdBtn");
 			Assert.Equal("OpenURL " + ((string[])ChalkDashExample.Scenes.Get(dialog, "adUrl"))[ad], Log.Last());
