@@ -131,7 +131,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		// "<object name>: <what it shows>" for each active object showing something, its renderer not disabled.
+		// "<object name>: <what it shows>" for each active object showing something, its renderer not disabled, its scale not 0.
 		public static List<string> ScreenLines()
 		{
 			List<string> lines = new List<string>();
@@ -139,7 +139,7 @@ namespace UnityEngine
 			{
 				if (!g.activeInHierarchy) continue;
 				Renderer r = g.GetComponent<Renderer>();
-				if (r != null && !r.enabled) continue;
+				if (r != null && !r.enabled || g.transform.lossyScale.x == 0f || g.transform.lossyScale.y == 0f) continue;
 				foreach (Component c in g.components)
 				{
 					IHostShown shown = c as IHostShown;

@@ -264,13 +264,14 @@ namespace UnityEngine
 		}
 
 		// Sets body a's box (and the body) back out of box b: on top of it when it came from above or stands
-		// mostly above its top (no downward speed left), under it when it came from below, else out sideways.
+		// at most a step below its top, as up a slope of short boxes (no downward speed left), under it when it came
+		// from below, else out sideways.
 		static void PushOut(Rigidbody rb, int a, int b, Bounds[] box, Rigidbody[] body)
 		{
-			const float eps = 0.001f;
+			const float eps = 0.001f, Step = 3f;
 			Bounds A = box[a], B = box[b];
 			Vector3 a0 = A.min, a1 = A.max, b0 = B.min, b1 = B.max, m = rb.moved, v = rb.velocity;
-			bool top = a0.y - m.y >= b1.y - eps || A.center.y >= b1.y;
+			bool top = a0.y - m.y >= b1.y - eps || a0.y >= b1.y - Step;
 			bool under = !top && (a1.y - m.y <= b0.y + eps || A.center.y <= b0.y);
 			bool side = false;
 			if (!top && !under)
