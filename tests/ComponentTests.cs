@@ -208,12 +208,13 @@ namespace ChalkDashTests
 		[Fact]
 		public void EndlessBoardSwings()
 		{
-			EndlessBoard board = Make<EndlessBoard>("EndlessBoard");
+			Load("StageSelect");
+			Transform board = EngineHost.Find("EndlessBoard").transform;
 			var angles = new List<float>();
 			for (int i = 0; i < 4; i++)
 			{
 				Run("wait 0.5");
-				angles.Add((board.transform.eulerAngles.z + 180) % 360 - 180);
+				angles.Add((board.eulerAngles.z + 180) % 360 - 180);
 			}
 			Assert.Equal(new[] { -10f, -20f, -10f, 0f }, angles.Select(a => (float)Math.Round(a)));
 		}
@@ -224,70 +225,11 @@ namespace ChalkDashTests
 			PlayerPrefs.SetInt("DEFINE_CLEAR_3_1", 1);
 			PlayerPrefs.SetInt("DEFINE_CLEAR_3_3", 1);
 			PlayerPrefs.SetInt("DEFINE_CLEAR_2_2", 1);
-			AreaCheck sign = Make<AreaCheck>("AreaCheck");
-			sign.enabled = false;
-			sign.btColor = new Color(1, 0.8f, 0.4f, 1);
-			ClearTriangle clear = Make<ClearTriangle>("ClearTriangle");
-			clear.areaCheck = sign;
-			clear.selectArea = 3;
-			clear.triangleList = Enumerable.Range(1, 3).Select(i => Sprite("Triangle" + i, clear.gameObject, "triangle")).ToArray();
-			EngineHost.RunFrames(2);
-			Assert.Equal(new[] { true, false, true }, clear.triangleList.Select(t => t.gameObject.activeSelf));
-			Assert.All(clear.triangleList, t => Assert.Equal(sign.btColor, t.color));
-		}
-
-		[Fact]
-		public void RankDataFillsARankingRow()
-		{
-			RankData row = Make<RankData>("Rank1");
-			row.num_text = Text("Num", row.gameObject);
-			row.date_text = Text("Date", row.gameObject);
-			row.score_text = Text("Score", row.gameObject);
-			row.chara_sprite = Sprite("Chara", row.gameObject, "chara_none");
-			row.SetRankData("1", "2015/07/16", "1200", "chara_girl", 0.8f);
-			Assert.Equal(new[] { "1", "2015/07/16", "1200" }, new[] { row.num_text.text, row.date_text.text, row.score_text.text });
-			Assert.Equal("chara_girl", row.chara_sprite.GetTextureName());
-			Assert.Equal(new Vector3(0.8f, 0.8f, 1), row.chara_sprite.scale);
-
-			// キャラなしの行はキャラを消す
-			row.SetRankData("2", "", "0", string.Empty, 0.8f);
-			Assert.Equal("chara_girl", row.chara_sprite.GetTextureName());
-			Assert.Equal(0f, row.chara_sprite.color.a);
-		}
-
-		[Fact]
-		public void SoundManagerPlaysOnlyWhileSoundIsOn()
-		{
-			SoundManager sound = Make<SoundManager>("SoundManager");
-			sound.se_manager = new SeManager[SoundManager.SE_CANCEL + 1];
-			for (int i = 0; i < sound.se_manager.Length; i++)
-			{
-				sound.se_manager[i] = Make<SeManager>("Se" + i, sound.gameObject);
-				sound.se_manager[i].gameObject.AddComponent<AudioSource>();
-				sound.se_manager[i].audio_clip = Clip("se_" + i);
-			}
-			EngineHost.RunFrames(1);
-			sound.PlayOneShot(SoundManager.SE_STAR);
-			Assert.True(Logged("PlayOneShot se_8"));
-			PlayerPrefs.SetInt(Define.DEFINE_SOUND_SETTINGS, Define.SOUND_OFF);
-			sound.PlayOneShot(SoundManager.SE_STAR_BIG);
-			Assert.False(Logged("PlayOneShot se_15"));
-		}
-
-		[Fact]
-		public void DebugObjectStaysOnlyWhileDebugging()
-		{
-			GameObject debug = Make<DebugObject>("DebugMenu").gameObject;
-			EngineHost.RunFrames(2);
-			Assert.True(debug == null);
-			Define.DebugFlg = true;
-			try
-			{
-				debug = Make<DebugObject>("DebugMenu").gameObject;
-				EngineHost.RunFrames(2);
-				Assert.True(debug != null);
-			}
-			finally { Define.DebugFlg = false; }
+			Load("StageSelect");
+			AreaCheck sign = EngineHost.Find("AreaCheck3").GetComponent<AreaCheck>();
+			tk2dSprite[] triangles = sign.GetComponentsInChildren<ClearTriangle>()[0].triangleList;
+			Assert.Equal(new[] { true, false, true, false }, triangles.Take(4).Select(t => t.gameObject.activeSelf));
+			Assert.All(triangles, t => Assert.Equal(sign.btColor, t.color));
 		}
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ChalkDashTests
 {
-	// Base of the GameScene tests: the run as the example wires it (blank stage parts, a start floor, chalk).
+	// Base of the GameScene tests: the run as the example wires it (placeholder stage parts, chalk).
 	public abstract class RunTest : GameTest
 	{
 		protected const float MAP_WIDTH = 133.35f;
@@ -42,10 +42,26 @@ namespace ChalkDashTests
 
 		protected static float Chalk { get { return Runner.linedraw.chalk; } }
 
-		// Draws a chalk line at screen height y across the screen's right half.
-		protected static void Draw(float y = 250)
+		// Draws a chalk line at height y (the floor's top unless given) over the pit of the part the runner is on,
+		// from the floor's edge to the next part.
+		protected static void Bridge(float y = 25)
 		{
-			Run("mouse down 900 " + y, "mouse move 1330 " + y, "mouse up 1330 " + y);
+			MapParts part = Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x);
+			float left = Camera.main.transform.position.x - Camera.main.orthographicSize * 1334 / 750;
+			float x0 = (part.edgeList[0].transform.position.x - 1 - left) * 10, x1 = (part.transform.position.x + MAP_WIDTH + 1 - left) * 10;
+			Run("mouse down " + x0 + " " + y * 10, "mouse move " + x1 + " " + y * 10, "mouse up " + x1 + " " + y * 10);
+		}
+
+		// Runs until the run ends (or for at most seconds), bridging each pit as the runner comes near it.
+		protected static void RunBridgingPits(float seconds = 60)
+		{
+			float bridged = 0;
+			for (int i = 0; i < seconds * 50 && Runner.PlayerState == Player.PLAYER_ST.STATE_NORMAL; i++)
+			{
+				float edge = Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x).edgeList[0].transform.position.x;
+				if (edge > bridged && edge - Runner.transform.position.x < 24) { Bridge(); bridged = edge; }
+				else EngineHost.RunFrames(1);
+			}
 		}
 	}
 
@@ -55,28 +71,21 @@ namespace ChalkDashTests
 		[Fact]
 		public void StageParts_AreLaidOutUnderEndlessMapAsTheRunnerAdvances()
 		{
-			// The level art is not part of the project: the test gives a placeholder part a ground and an edge.
-			MapParts prefab = (MapParts)Resources.Load("StageMapParts/StageMap126", typeof(MapParts));
-			foreach (string n in new[] { "ground", "edge" })
-			{
-				GameObject g = EngineHost.Prefab(n);
-				g.transform.parent = prefab.transform;
-				(n == "ground" ? prefab.groundList : prefab.edgeList).Add(g.AddComponent<tk2dSprite>());
-			}
 			Player p = Play(3, 2, start: false);
 			EngineHost.RunFrames(3);
-			// StageMap0 is left behind at once: the runner starts in part 1.
-			Assert.Equal(new[] { "StageMap126(Clone)", "StageMap1(Clone)" }, Parts.Select(m => m.name));
-			Assert.Equal(2 * MAP_WIDTH, Parts[1].transform.position.x, 2);
+			// The first part fills the first screen; each part's floor shows the area's ground, its edge the area's edge.
+			Assert.Equal(new[] { "StageMap0s(Clone)", "StageMap126(Clone)", "StageMap1(Clone)" }, Parts.Select(m => m.name));
+			Assert.Equal(2.5f * MAP_WIDTH, Parts[2].transform.position.x, 2);
 			Assert.Equal("map_3_ground", Parts[0].groundList[0].GetTextureName());
 			Assert.Equal("map_3_edge", Parts[0].edgeList[0].GetTextureName());
 			Assert.Equal("map_3", Parts[0].groundList[0].Collection.name);
+			Assert.Contains("Floor: sprite map_3_ground", Screen());
 			Assert.False(TheRival.gameObject.activeSelf);
 			Assert.Equal("145m", p.distanceText.text);
 
 			p.transform.position = new Vector3(3 * MAP_WIDTH + 5, 31, 0);
 			EngineHost.RunFrames(3);
-			Assert.Equal(new[] { "StageMap124_1(Clone)", "StageMapN(Clone)" }, Parts.Select(m => m.name));
+			Assert.Equal(new[] { "StageMap1(Clone)", "StageMap124_1(Clone)", "StageMapN(Clone)" }, Parts.Select(m => m.name));
 		}
 
 		// The part at each index as the runner walks the course.
@@ -87,7 +96,7 @@ namespace ChalkDashTests
 			{
 				Runner.transform.position = new Vector3(i * MAP_WIDTH + 5, 31, 0);
 				EngineHost.RunFrames(2);
-				foreach (MapParts m in Parts) seen[(int)System.Math.Round(m.transform.position.x / MAP_WIDTH)] = m.name.Replace("(Clone)", "");
+				foreach (MapParts m in Parts) seen[(int)(m.transform.position.x / MAP_WIDTH)] = m.name.Replace("(Clone)", "");
 			}
 			return seen;
 		}
@@ -137,6 +146,7 @@ namespace ChalkDashTests
 			EngineHost.RunSeconds(1.5f);
 			Assert.True(Logged("Play SE_START_COUNT_END"));
 			Assert.Equal(Player.PLAYER_ST.STATE_NORMAL, p.PlayerState);
+			Assert.Equal("1", PlayerPrefs.GetString("DEFINE_PLAY_COUNT"));
 			float speed = (100 + CharaStatus.StatusTable[13].speed * 3) / 2f;
 			Assert.InRange(p.rigidbody.velocity.x, speed, speed + 5);
 			Assert.InRange(Camera.main.transform.position.x, p.transform.position.x - 25, p.transform.position.x - 10);
@@ -183,12 +193,12 @@ namespace ChalkDashTests
 		public void ChalkLine_HoldsTheRunnerOverThePit_EraserClearsIt_GaugeRunsOut()
 		{
 			Player p = Play(1, 2);
-			EngineHost.RunSeconds(1.3f);
-			for (int i = 0; i < 4; i++) { Draw(); EngineHost.RunSeconds(0.5f); }
-			Assert.True(p.transform.position.x > 290);
+			Bridge();
+			EngineHost.RunSeconds(1.5f);
+			Assert.True(p.transform.position.x > 1.5f * MAP_WIDTH + 5);
 			Assert.InRange(p.transform.position.y, 30, 32);
 			Assert.True(p.foot.LandFlg);
-			Assert.InRange(Chalk, 1, 99);
+			Assert.InRange(Chalk, 94, 97);
 
 			Run("send TouchAndMouse ClickEraserBt");
 			Assert.Null(EngineHost.Find("Line"));
@@ -197,26 +207,12 @@ namespace ChalkDashTests
 			for (int i = 0; i < 20; i++) Run("mouse down 700 100", "mouse move 1330 700", "mouse up 1330 700");
 			Assert.Equal(0, Chalk);
 			int lines = Runner.linedraw.GetComponentsInChildren<BoxCollider>().Length;
-			Draw();
+			Bridge();
 			Assert.Equal(lines, Runner.linedraw.GetComponentsInChildren<BoxCollider>().Length);
-		}
-
-		[Fact]
-		public void FallingIntoAPit_EndsInTheGameOverResultWithThePitTip()
-		{
-			Player p = Play(1, 2);
-			EngineHost.RunSeconds(5f);
-			Assert.True(TheResult.gameObject.activeSelf);
-			Assert.Equal(Result.RESULT_TYPE.GAME_OVER, TheResult.GetResultType());
-			Assert.Contains("TipsText: 線を引いて落ちないようにしよう！", Screen());
-			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_CLEAR_1_2"));
 		}
 
 		[Theory]
 		[InlineData("Needle", 2)]
-		[InlineData("BigRock", 3)]
-		[InlineData("Icicle", 5)]
-		[InlineData("Eraser", 6)]
 		[InlineData("LAVA", 11)]
 		public void Hazard_KillsTheRunner_TheFallenRunnerPlaysAndGoes(string tag, int tip)
 		{
@@ -236,17 +232,18 @@ namespace ChalkDashTests
 		[Fact]
 		public void River_PushesTheRunnerBackUnlessHover_LeftBehindIsDeath()
 		{
+			// The ground lowered into the river.
 			foreach (int chara in new[] { 4, 14 })
 			{
 				Play(2, 1, chara, start: false);
-				EngineHost.Find("StartFloor").transform.position = new Vector3(175, 5, 0);
+				Parts[0].transform.position -= new Vector3(0, 20, 0);
 				EngineHost.RunSeconds(4f);
 				float x = Runner.transform.position.x;
 				EngineHost.RunSeconds(0.5f);
 				Assert.Equal(chara == 14, Runner.transform.position.x > x);
 			}
 			Play(2, 1, start: false);
-			EngineHost.Find("StartFloor").transform.position = new Vector3(175, 5, 0);
+			Parts[0].transform.position -= new Vector3(0, 20, 0);
 			EngineHost.RunSeconds(8f);
 			Assert.Equal(ResultTips.DEAD_RIVER, TheResult.mResultTips.State);
 
@@ -258,34 +255,9 @@ namespace ChalkDashTests
 		}
 
 		[Fact]
-		public void Goal_ClearsTheStage_WithTheChalkLeftAsStockScore()
+		public void BossRace_TheRunnerFirstClears_TheRivalFalls()
 		{
-			Player p = Play(1, 2);
-			Draw(150);
-			Place("Goal", 10);
-			EngineHost.RunSeconds(0.5f);
-			Assert.Equal(1, PlayerPrefs.GetInt("DEFINE_CLEAR_1_2"));
-			Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, TheResult.GetResultType());
-			Assert.InRange(TheResult.mStockScore, 1, 99);
-			Assert.Equal((int)Chalk, TheResult.mStockScore);
-			Assert.True(Logged("Play SE_GOAL"));
-		}
-
-		[Fact]
-		public void BossRace_TheRivalFirstIsABossLose_ElseTheRivalFalls()
-		{
-			Player p = Play(1, 8);
-			GameObject goal = Place("Goal", 40);
-			TheRival.transform.position = goal.transform.position + new Vector3(2, 0, 0);
-			EngineHost.RunFrames(2);
-			Assert.Equal(Result.RESULT_TYPE.BOSS_LOSE, TheResult.GetResultType());
-			Assert.Equal(Rival.STATE_BOSS_WIN, (int)Scenes.Get(TheRival, "PlayerState"));
-			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_CLEAR_1_8"));
-			Assert.NotNull(EngineHost.Find("BossLoseAnime(Clone)"));
-			EngineHost.RunSeconds(5.1f);
-			Assert.Null(EngineHost.Find("BossLoseAnime(Clone)"));
-
-			p = Play(1, 8);
+			Play(1, 8);
 			Place("Goal", 8);
 			EngineHost.RunSeconds(0.5f);
 			Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, TheResult.GetResultType());

@@ -4,10 +4,10 @@ using Xunit;
 
 namespace ChalkDashTests
 {
-	// The obstacles of the stage parts, placed by the tests in the runner's way (the parts are blank).
+	// The obstacles of the stage parts, placed by the tests in the runner's way (the placeholder parts hold none).
 	public class ObstacleTests : RunTest
 	{
-		static GameObject Part { get { return Parts[0].gameObject; } }
+		static GameObject Part { get { return Parts[1].gameObject; } }
 
 		static Arrow PlaceArrow(float ahead, float y)
 		{
@@ -24,6 +24,7 @@ namespace ChalkDashTests
 		public void Arrow_FiresWhenTheRunnerComesNear_AndKillsOnTouch()
 		{
 			Player p = Play(1, 2);
+			Bridge();
 			Arrow arrow = PlaceArrow(95, 31);
 			EngineHost.RunFrames(2);
 			Assert.Equal(0, arrow.StopState);
@@ -40,6 +41,7 @@ namespace ChalkDashTests
 		public void Arrow_IsStoppedByALine()
 		{
 			Player p = Play(1, 2);
+			Bridge();
 			Arrow arrow = PlaceArrow(70, 46);
 			GameObject line = Place("Line", 40, 48, solid: true);
 			line.GetComponent<BoxCollider>().size = new Vector3(1, 16, 10);

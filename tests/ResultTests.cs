@@ -8,33 +8,18 @@ using Xunit;
 namespace ChalkDashTests
 {
 	// The result panel of GameScene, opened by the runner's death or goal.
-	public class ResultTests : GameTest
+	public class ResultTests : RunTest
 	{
-		Player player;
-		Result result;
-
-		// Loads the stage with points held and runs through the countdown.
-		void Play(int area, int stage, int points = 100)
-		{
-			PlayerPrefs.SetInt("SELECT_AREA", area);
-			PlayerPrefs.SetInt("SELECT_STAGE", stage);
-			PlayerPrefs.SetInt("GAME_PLAY_POINT", points);
-			Load("GameScene");
-			player = EngineHost.Find("Player").GetComponent<Player>();
-			result = player.result;
-			for (int i = 0; i < 500 && player.PlayerState != Player.PLAYER_ST.STATE_NORMAL; i++) EngineHost.RunFrames(1);
-		}
+		// 100 points held before each run.
+		public ResultTests() { PlayerPrefs.SetInt("GAME_PLAY_POINT", 100); }
 
 		// A goal just ahead; the run ends there with score and chalk left.
-		void Clear(int score, float chalk, float wait = 10)
+		static void Clear(int score, float chalk)
 		{
-			player.score.score = score;
-			player.linedraw.chalk = chalk;
-			BoxCollider goal = Scenes.Make<BoxCollider>("Goal", null, player.transform.position.x + 10, 31);
-			goal.size = new Vector3(2, 40, 10);
-			goal.isTrigger = true;
-			goal.tag = "Goal";
-			EngineHost.RunSeconds(wait);
+			Runner.score.score = score;
+			Runner.linedraw.chalk = chalk;
+			Place("Goal", 10);
+			EngineHost.RunSeconds(10);
 		}
 
 		static string Shown(string name)
@@ -53,11 +38,12 @@ namespace ChalkDashTests
 		public void PitDeath_ShowsGameOverCountedUpWithItsTip()
 		{
 			Play(1, 2);
-			player.score.score = 250;
-			for (int i = 0; i < 1000 && !result.gameObject.activeSelf; i++) EngineHost.RunFrames(1);
-			Assert.Equal(Result.RESULT_TYPE.GAME_OVER, result.GetResultType());
+			Runner.score.score = 200;	// and 50 for the BigStar before the pit
+			for (int i = 0; i < 1000 && !TheResult.gameObject.activeSelf; i++) EngineHost.RunFrames(1);
+			Assert.Equal(Result.RESULT_TYPE.GAME_OVER, TheResult.GetResultType());
 			Assert.Equal(125, PlayerPrefs.GetInt("GAME_PLAY_POINT"));
 			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_SCORE_1_2"));
+			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_CLEAR_1_2"));
 
 			// Counting up after the title drops in, then the buttons pop in.
 			Assert.Equal(Vector3.zero, EngineHost.Find("ResultButtons").transform.localScale);
@@ -84,7 +70,7 @@ namespace ChalkDashTests
 		public void PitTip_IsSometimesTheOtherCharacterTip_OtherDeathsKeepTheirs()
 		{
 			Play(1, 1);
-			ResultTips tips = result.mResultTips;
+			ResultTips tips = TheResult.mResultTips;
 			var seen = Enumerable.Range(0, 30).Select(i =>
 			{
 				tips.State = ResultTips.DEAD_PITFALL;
@@ -101,20 +87,27 @@ namespace ChalkDashTests
 		}
 
 		[Fact]
-		public void Clear_CountsChalkBonus_SavesBestScoreAndStars_Fireworks()
+		public void Clear_ByPlay_CountsStarsAndChalkBonus_SavesBestScoreAndStars_Fireworks()
 		{
 			Play(1, 1);
-			Clear(50, 12);
-			Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, result.GetResultType());
-			Assert.Equal("62", Shown("ResultScoreText"));
-			Assert.Equal("6P", Shown("ResultGetPointText"));
-			Assert.Equal("106P", Shown("ResultHavePointText"));
-			Assert.Equal(106, PlayerPrefs.GetInt("GAME_PLAY_POINT"));
-			Assert.Equal(62, PlayerPrefs.GetInt("DEFINE_SCORE_1_1"));
+			RunBridgingPits();
+			Assert.True(Logged("Play SE_GOAL"));
+			Assert.Equal(1, PlayerPrefs.GetInt("DEFINE_CLEAR_1_1"));
+			Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, TheResult.GetResultType());
+			// the BigStar of each part before the goal part, and the chalk left
+			Assert.Equal(9 * 50, Runner.score.score);
+			int score = 9 * 50 + (int)Chalk;
+			Assert.InRange(score, 450 + 50, 450 + 70);
+			Vector3 end = Runner.transform.position;
+			Run("wait 10");
+			Assert.Equal(end, Runner.transform.position);
+			Assert.Equal(score.ToString(), Shown("ResultScoreText"));
+			Assert.Equal(score / 10 + "P", Shown("ResultGetPointText"));
+			Assert.Equal(100 + score / 10, PlayerPrefs.GetInt("GAME_PLAY_POINT"));
+			Assert.Equal(score, PlayerPrefs.GetInt("DEFINE_SCORE_1_1"));
 			// 1-1 needs 40 / 56 / 72 for one, two, three stars.
-			Assert.Equal(2, PlayerPrefs.GetInt("DEFINE_STAR_1_1"));
-			Assert.NotNull(Shown("Star2"));
-			Assert.Null(Shown("Star3"));
+			Assert.Equal(3, PlayerPrefs.GetInt("DEFINE_STAR_1_1"));
+			Assert.NotNull(Shown("Star3"));
 			Assert.Equal("sprite result_highscore", Shown("HighScore"));
 			Assert.True(Logged("Play SE_HIGH_SCORE") && Logged("Play SE_FIREWORKS"));
 			Assert.True(EngineHost.Find("Fireworks1").GetComponent<ParticleSystem>().isPlaying);
@@ -123,7 +116,7 @@ namespace ChalkDashTests
 			Assert.DoesNotContain(Log, l => l.StartsWith("Error"));
 
 			Run("send Result ClickLine");
-			Assert.Contains("森エリア1クリア！62点！", SharedText());
+			Assert.Contains("森エリア1クリア！" + score + "点！", SharedText());
 			Run("send Result ClickNextButton", "wait 1");
 			Assert.Equal(2, PlayerPrefs.GetInt("SELECT_STAGE"));
 			Assert.Equal(1, PlayerPrefs.GetInt("DEFINE_CLEAR_1_1_WORK"));
@@ -152,11 +145,11 @@ namespace ChalkDashTests
 			PlayerPrefs.SetInt("ENDLESS_HIGHSCORE", 50);
 			GameCenterManagerCustom.instance.Connect();
 			Play(11, 1);
-			player.score.score = 100;
+			Runner.score.score = 50;	// and 50 for the BigStar before the pit
 			EngineHost.RunSeconds(20);
-			Assert.Equal(Result.RESULT_TYPE.ENDLESS, result.GetResultType());
-			int distance = (int)player.Distance;
-			float total = 100 + player.Distance;
+			Assert.Equal(Result.RESULT_TYPE.ENDLESS, TheResult.GetResultType());
+			int distance = (int)Runner.Distance;
+			float total = 100 + Runner.Distance;
 			Assert.True(distance > 0);
 			Assert.Equal(distance + "m", Shown("EndlessDistanceText"));
 			Assert.Equal("100", Shown("EndlessScoreText"));
@@ -186,22 +179,24 @@ namespace ChalkDashTests
 		[Fact]
 		public void BossWinsTheRace_ShowsBossLoseWithPointsAndNoStars()
 		{
-			Play(1, 8);
-			player.score.score = 300;
-			BoxCollider goal = Scenes.Make<BoxCollider>("Goal", null, player.transform.position.x + 300, 31);
-			goal.isTrigger = true;
-			goal.tag = "Goal";
-			Rival rival = EngineHost.Find("Rival").GetComponent<Rival>();
-			Assert.True(rival.gameObject.activeSelf);
-			rival.transform.position = new Vector3(goal.transform.position.x + 5, 31, 0);
-			EngineHost.RunSeconds(12);
-			Assert.Equal(Result.RESULT_TYPE.BOSS_LOSE, result.GetResultType());
+			// A line drawn too low in the first pit holds the runner against its far side; the rival jumps on to the goal.
+			Play(3, 8);
+			Assert.True(TheRival.gameObject.activeSelf);
+			Bridge(10);
+			for (int i = 0; i < 3000 && Runner.PlayerState == Player.PLAYER_ST.STATE_NORMAL; i++) EngineHost.RunFrames(1);
+			Assert.Equal(Result.RESULT_TYPE.BOSS_LOSE, TheResult.GetResultType());
+			Assert.Equal(Rival.STATE_BOSS_WIN, (int)Scenes.Get(TheRival, "PlayerState"));
+			Assert.NotNull(EngineHost.Find("BossLoseAnime(Clone)"));
+			Run("wait 12");
+			Assert.Null(EngineHost.Find("BossLoseAnime(Clone)"));
 			Assert.Equal("sprite result_title_bosslose", Shown("BossLoseTitle"));
 			Assert.Null(Shown("GameOverTitle"));
-			Assert.Equal("300", Shown("ResultScoreText"));
-			Assert.Equal(130, PlayerPrefs.GetInt("GAME_PLAY_POINT"));
-			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_CLEAR_1_8"));
-			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_STAR_1_8"));
+			Assert.Equal("50", Shown("ResultScoreText"));
+			Assert.Equal(105, PlayerPrefs.GetInt("GAME_PLAY_POINT"));
+			Assert.Equal(ResultTips.DEAD_RIVAL, TheResult.mResultTips.State);
+			Assert.Null(Shown("TipsText"));	// the tip pops only on GAME_OVER
+			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_CLEAR_3_8"));
+			Assert.Equal(0, PlayerPrefs.GetInt("DEFINE_STAR_3_8"));
 			Assert.Null(Shown("Star1"));
 			Assert.Null(Shown("NextButton"));
 		}
@@ -249,18 +244,18 @@ namespace ChalkDashTests
 			foreach (var bt in new[] { "ClickRetryButton GameScene", "ClickCharaSelectButton CharaSelect", "ClickStageSelectButton StageSelect" })
 			{
 				Play(3, 8);
-				result.StartResult(Result.RESULT_TYPE.GAME_OVER);
+				TheResult.StartResult(Result.RESULT_TYPE.GAME_OVER);
 				Run("send Result " + bt.Split(' ')[0], "wait 1");
 				Assert.Equal(bt.Split(' ')[1], EngineHost.LoadedScene);
 			}
 			Play(3, 8);
-			result.StartResult(Result.RESULT_TYPE.GAME_CLEAR);
+			TheResult.StartResult(Result.RESULT_TYPE.GAME_CLEAR);
 			Run("send Result ClickNextButton", "wait 1");
 			Assert.Equal("StageSelect", EngineHost.LoadedScene);
 			Assert.Equal(8, PlayerPrefs.GetInt("SELECT_STAGE"));
 
 			Play(10, 8);
-			result.StartResult(Result.RESULT_TYPE.GAME_CLEAR);
+			TheResult.StartResult(Result.RESULT_TYPE.GAME_CLEAR);
 			Run("wait 1");
 			Assert.Equal("sprite result_title_clear", Shown("GameClearTitle"));
 			Assert.Null(Shown("NextButton"));

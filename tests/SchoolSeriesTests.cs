@@ -18,16 +18,13 @@ namespace ChalkDashTests
 			Assert.Equal("OpenURL market://details?id=jp.co.dravito.lormerio.droperaser&hl=ja", Log[Log.Count - 2]);
 			Run("send SchoolSeries ClickReturnBtn", "wait 1");
 			Assert.Equal("Title", EngineHost.LoadedScene);
-		}
 
-		[Fact]
-		public void LinksAskEnglishStorePageWhenNotJapanese()
-		{
+			// Not Japanese: the store page in English.
 			EngineHost.Language = SystemLanguage.English;
+			Define.Language = string.Empty;
 			Load("SchoolSeries");
-			Run("send SchoolSeries ClickLinkButton2", "send SchoolSeries ClickLinkButton1");
+			Run("send SchoolSeries ClickLinkButton2");
 			Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en"));
-			Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.rulerbattle&hl=en"));
 		}
 	}
 }

@@ -218,6 +218,8 @@ namespace ChalkDashTests
 			Assert.Equal("AnoWorld", PlayerPrefs.GetString("NowWorld"));
 			Assert.Equal(6, PlayerPrefs.GetInt("SELECT_AREA"));
 			AssertStandsOn("WorldChara", "AreaCheck6");
+			Run("send NewAreaDialog Close", "send SelectWorld ClickArea6", "wait 1");
+			Assert.True(EngineHost.Find("Area6").activeSelf);
 		}
 
 		[Fact]

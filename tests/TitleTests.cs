@@ -105,8 +105,10 @@ namespace ChalkDashTests
 			Assert.NotEqual(first, tip.text);
 			Assert.Equal("Tips その" + (EngineHost.Find("Tips").GetComponent<Tips>().random + 1), tip.text);
 			EngineHost.Language = SystemLanguage.English;
+			Define.Language = string.Empty;
 			Load("Title");
 			Assert.Equal("12", EngineHost.Find("PlayCountText").GetComponent<TextMesh>().text);
+			Assert.Contains("TitleLogo: sprite title_logo_english", Screen());
 		}
 
 		[Fact]
