@@ -109,12 +109,12 @@ namespace ChalkDashExample
 			floor.size = new Vector3(MAP_WIDTH - PIT, 40, 20);
 			part.groundList.Add(floor.gameObject.AddComponent<tk2dSprite>());
 			part.edgeList.Add(Piece<tk2dSprite>("Edge", go, MAP_WIDTH - PIT, FLOOR_TOP));
-			Trigger("BigStar", go, 90, FLOOR_TOP + 6, 4, 4).AddComponent<tk2dSprite>().SetSprite("big_star");
-			if (name == "StageMapG" || name == "StageMapGr") Trigger("Goal", go, MAP_WIDTH / 2, FLOOR_TOP + 20, 2, 40).AddComponent<tk2dSprite>().SetSprite("goal");
+			Trigger("BigStar", "BigStar", go, 90, FLOOR_TOP + 6, 4, 4).AddComponent<tk2dSprite>().SetSprite("big_star");
+			if (name == "StageMapG" || name == "StageMapGr") Trigger("Goal", "Goal", go, MAP_WIDTH / 2, FLOOR_TOP + 20, 2, 40).AddComponent<tk2dSprite>().SetSprite("goal");
 			for (int n = 1; n <= 5; n++)
 			{
 				GameObject rivalMap = Piece<Transform>("RivalMap" + n, go, 0, 0).gameObject;
-				RivalAction jump = Trigger("Untagged", rivalMap, MAP_WIDTH - PIT - 20, FLOOR_TOP + 5, 2, 20).AddComponent<RivalAction>();
+				RivalAction jump = Trigger("RivalJump", "Untagged", rivalMap, MAP_WIDTH - PIT - 20, FLOOR_TOP + 5, 2, 20).AddComponent<RivalAction>();
 				jump.Move = new Vector2(50, 45);
 				jump.ResetVelocity = true;
 				Set(part, "rivalObject_Map" + n, rivalMap);
@@ -130,9 +130,9 @@ namespace ChalkDashExample
 			return go.GetComponent<T>() ?? go.AddComponent<T>();
 		}
 
-		static GameObject Trigger(string tag, GameObject part, float x, float y, float width, float height)
+		static GameObject Trigger(string name, string tag, GameObject part, float x, float y, float width, float height)
 		{
-			BoxCollider box = Piece<BoxCollider>(tag, part, x, y);
+			BoxCollider box = Piece<BoxCollider>(name, part, x, y);
 			box.tag = tag;
 			box.isTrigger = true;
 			box.size = new Vector3(width, height, 10);
