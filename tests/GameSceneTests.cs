@@ -42,11 +42,14 @@ namespace ChalkDashTests
 
 		protected static float Chalk { get { return Runner.linedraw.chalk; } }
 
+		// The part the runner is on (its pit not yet passed).
+		static MapParts RunnerPart { get { return Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x); } }
+
 		// Draws a chalk line at height y (the floor's top unless given) over the pit of the part the runner is on,
 		// from the floor's edge to the next part.
 		protected static void Bridge(float y = 25)
 		{
-			MapParts part = Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x);
+			MapParts part = RunnerPart;
 			float left = Camera.main.transform.position.x - Camera.main.orthographicSize * 1334 / 750;
 			float x0 = (part.edgeList[0].transform.position.x - 1 - left) * 10, x1 = (part.transform.position.x + MAP_WIDTH + 1 - left) * 10;
 			Run("mouse down " + x0 + " " + y * 10, "mouse move " + x1 + " " + y * 10, "mouse up " + x1 + " " + y * 10);
@@ -58,7 +61,7 @@ namespace ChalkDashTests
 			float bridged = 0;
 			for (int i = 0; i < seconds * 50 && Runner.PlayerState == Player.PLAYER_ST.STATE_NORMAL; i++)
 			{
-				float edge = Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x).edgeList[0].transform.position.x;
+				float edge = RunnerPart.edgeList[0].transform.position.x;
 				if (edge > bridged && edge - Runner.transform.position.x < 24) { Bridge(); bridged = edge; }
 				else EngineHost.RunFrames(1);
 			}
