@@ -43,7 +43,7 @@ namespace ChalkDashTests
 		protected static float Chalk { get { return Runner.linedraw.chalk; } }
 
 		// The part the runner is on (its pit not yet passed).
-		static MapParts RunnerPart { get { return Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x); } }
+		protected static MapParts RunnerPart { get { return Parts.First(m => m.transform.position.x + MAP_WIDTH > Runner.transform.position.x); } }
 
 		// Draws a chalk line at height y (the floor's top unless given) over the pit of the part the runner is on,
 		// from the floor's edge to the next part.
@@ -233,6 +233,19 @@ namespace ChalkDashTests
 		}
 
 		[Fact]
+		public void DesertSand_HoldsTheRunnerUp_ItSinksSlowly()
+		{
+			Player p = Play(7, 1);
+			Bridge();
+			EngineHost.RunSeconds(1.5f);
+			Assert.True(RunnerPart.groundList[0].GetComponent<BoxCollider>().isTrigger);
+			float y = p.transform.position.y;
+			EngineHost.RunSeconds(1f);
+			Assert.Equal(Player.PLAYER_ST.STATE_NORMAL, p.PlayerState);
+			Assert.InRange(y - p.transform.position.y, 1, 2.5f);
+		}
+
+		[Fact]
 		public void River_PushesTheRunnerBackUnlessHover_LeftBehindIsDeath()
 		{
 			// The ground lowered into the river.
@@ -266,6 +279,14 @@ namespace ChalkDashTests
 			Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, TheResult.GetResultType());
 			Assert.Equal(Rival.STATE_BOSS_LOSE, (int)Scenes.Get(TheRival, "PlayerState"));
 			Assert.Equal(1, PlayerPrefs.GetInt("DEFINE_CLEAR_1_8"));
+
+			// Area 6 has no rival group (SetRivalMap): with the runner held low in the first pit, the rival gets over
+			// the second on the part's own jump.
+			Play(6, 8);
+			Bridge(10);
+			EngineHost.RunSeconds(5f);
+			Assert.True(TheRival.transform.position.x > 2.5f * MAP_WIDTH + 5);
+			Assert.InRange(TheRival.transform.position.y, 25, 60);
 		}
 
 		[Fact]

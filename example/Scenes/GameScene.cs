@@ -114,12 +114,19 @@ namespace ChalkDashExample
 			for (int n = 1; n <= 5; n++)
 			{
 				GameObject rivalMap = Piece<Transform>("RivalMap" + n, go, 0, 0).gameObject;
-				RivalAction jump = Trigger("RivalJump", "Untagged", rivalMap, MAP_WIDTH - PIT - 20, FLOOR_TOP + 5, 2, 20).AddComponent<RivalAction>();
-				jump.Move = new Vector2(50, 45);
-				jump.ResetVelocity = true;
+				RivalJump(rivalMap);
 				Set(part, "rivalObject_Map" + n, rivalMap);
 			}
+			// SetRivalMap turns on a group in areas 1-5 only; in the others the part holds the jump itself.
+			if (PlayerPrefs.GetInt("SELECT_AREA") > Define.AREA_TOWN) RivalJump(go);
 			return go;
+		}
+
+		static void RivalJump(GameObject parent)
+		{
+			RivalAction jump = Trigger("RivalJump", "Untagged", parent, MAP_WIDTH - PIT - 20, FLOOR_TOP + 5, 2, 20).AddComponent<RivalAction>();
+			jump.Move = new Vector2(50, 45);
+			jump.ResetVelocity = true;
 		}
 
 		static T Piece<T>(string name, GameObject part, float x, float y) where T : Component

@@ -212,6 +212,22 @@ public class Player : MonoBehaviour {
 		HitObject (collision.gameObject);
 	}
 
+	// 砂漠の砂(トリガーの床)の中ではゆっくり沈む
+	void OnTriggerStay(Collider collider) {
+		if (PlayerState != PLAYER_ST.STATE_NORMAL) {
+			rigidbody.velocity = Vector3.zero;
+			return;
+		}
+		if (collider.tag != "Floor") {
+			return;
+		}
+		Vector3 velocity = rigidbody.velocity;
+		if (velocity.y < 0) {
+			velocity.y = -0.1f;
+			rigidbody.velocity = velocity;
+		}
+	}
+
 	void HitObject(GameObject ob) {
 		if (PlayerState != PLAYER_ST.STATE_NORMAL) {
 			return;
