@@ -8,6 +8,9 @@ namespace ChalkDashExample
 	// The example's commands, one a line; false on quit.
 	public static class Commands
 	{
+		// The numbers float.Parse takes.
+		const NumberStyles Number = NumberStyles.Float | NumberStyles.AllowThousands;
+
 		public static bool Run(string line, TextWriter output)
 		{
 			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -27,16 +30,16 @@ namespace ChalkDashExample
 				EngineHost.RunFrames(2);
 				break;
 			case "mouse":
-				if (w.Length < 4) { output.WriteLine("usage: mouse down|move|up <x> <y>"); break; }
-				float x = float.Parse(w[2], CultureInfo.InvariantCulture), y = float.Parse(w[3], CultureInfo.InvariantCulture);
+				if (w.Length < 4 || !float.TryParse(w[2], Number, CultureInfo.InvariantCulture, out float x)
+					|| !float.TryParse(w[3], Number, CultureInfo.InvariantCulture, out float y)) { output.WriteLine("usage: mouse down|move|up <x> <y>"); break; }
 				if (w[1] == "down") EngineHost.MouseDown(x, y);
 				else if (w[1] == "up") EngineHost.MouseUp(x, y);
 				else EngineHost.MouseMove(x, y);
 				EngineHost.RunFrames(1);
 				break;
 			case "wait":
-				if (w.Length < 2) { output.WriteLine("usage: wait <seconds>"); break; }
-				EngineHost.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture));
+				if (w.Length < 2 || !float.TryParse(w[1], Number, CultureInfo.InvariantCulture, out float seconds)) { output.WriteLine("usage: wait <seconds>"); break; }
+				EngineHost.RunSeconds(seconds);
 				break;
 			case "screen":
 				foreach (string s in EngineHost.ScreenLines()) output.WriteLine("  " + s);

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using TimeServer;
 using UnityEngine;
 using Xunit;
@@ -50,6 +53,25 @@ namespace ChalkDashTests
 			closed.Stop();
 			Assert.Equal("Error!!", TimeTestText(new Uri("http://127.0.0.1:" + port + "/")));
 			Assert.True(Logged("errres.ResponseUri"));
+
+			// a page without the time
+			var page = new TcpListener(IPAddress.Loopback, 0);
+			page.Start();
+			var served = new Thread(() =>
+			{
+				using (TcpClient client = page.AcceptTcpClient())
+				{
+					NetworkStream stream = client.GetStream();
+					var reader = new StreamReader(stream);
+					while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+					byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 13\r\nConnection: close\r\n\r\n<html></html>");
+					stream.Write(answer, 0, answer.Length);
+				}
+			});
+			served.Start();
+			Assert.Equal("Error!!", TimeTestText(new Uri("http://127.0.0.1:" + ((IPEndPoint)page.LocalEndpoint).Port + "/")));
+			served.Join();
+			page.Stop();
 		}
 
 		[Fact]
@@ -142,7 +164,7 @@ namespace ChalkDashTests
 			clipped.SetSprite("board");
 			clipped.gameObject.AddComponent<LocalizationTextureClipped>();
 			TextMesh text = Text("Caption");
-			Language caption = text.gameObject.AddComponent<Language>();
+			LocalizationText caption = text.gameObject.AddComponent<LocalizationText>();
 			caption.Japanese = "はじめる";
 			caption.English = "START";
 			EngineHost.RunFrames(1);

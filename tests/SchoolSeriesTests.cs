@@ -16,6 +16,9 @@ namespace ChalkDashTests
 			for (int i = 0; i < 6; i++) Assert.Contains("AppPanel" + i + ": sprite", Screen());
 			Run("send SchoolSeries ClickLinkButton0");
 			Assert.Equal("OpenURL market://details?id=jp.co.dravito.lormerio.droperaser&hl=ja", Log[Log.Count - 2]);
+			Run("send SchoolSeries ClickLinkButton4", "send SchoolSeries ClickLinkButton5");
+			Assert.True(Logged("OpenURL market://details?id=com.lormerio.chalkdashdx&hl=jp"));
+			Assert.True(Logged("OpenURL market://details?id=jp.co.dravito.lormerio.pleaselendtome&hl=ja"));
 			Run("send SchoolSeries ClickReturnBtn", "wait 1");
 			Assert.Equal("Title", EngineHost.LoadedScene);
 

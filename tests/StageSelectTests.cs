@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ChalkDashExample;
 using UnityEngine;
 using Xunit;
@@ -136,17 +137,21 @@ namespace ChalkDashTests
 			Run("wait 1.2");
 			AssertStandsOn("WorldChara", "EndlessArea");
 			Assert.Contains("EndlessHighScoreText: 4321", Screen());
+			// an area not yet open stays shut from here too
+			Run("send SelectWorld ClickArea3", "wait 1.2");
+			Assert.Equal(11, PlayerPrefs.GetInt("SELECT_AREA"));
+			AssertStandsOn("WorldChara", "EndlessArea");
 
 			Run("send SelectWorld ClickInBt", "wait 1");
 			Assert.True(Logged("LoadLevel GameScene"));
 		}
 
-		// Loads StageSelect with the bonus sea open at the given hour only.
-		static void LoadWithBonusHour(int hour)
+		// Loads StageSelect with the bonus sea open for an hour from each of the given times of day only.
+		static void LoadWithBonus(params DateTime[] starts)
 		{
 			EngineHost.LoadScene("StageSelect");
-			Scenes.Set(Get<BonusTime>("BonusTime"), "bonusHourList", new[] { hour });
-			Scenes.Set(Get<BonusTime>("BonusTime"), "bonusMinuteList", new[] { 0 });
+			Scenes.Set(Get<BonusTime>("BonusTime"), "bonusHourList", starts.Select(t => t.Hour).ToArray());
+			Scenes.Set(Get<BonusTime>("BonusTime"), "bonusMinuteList", starts.Select(t => t.Minute).ToArray());
 			Run("wait 1.1");
 		}
 
@@ -154,7 +159,7 @@ namespace ChalkDashTests
 		public void Bonus_OutsideBonusTime_DialogShowsNextHours_CloseHides()
 		{
 			int next = (DateTime.Now.Hour + 2) % 24;
-			LoadWithBonusHour(next);
+			LoadWithBonus(DateTime.Today.AddHours(next));
 			Run("send SelectWorld ClickBonusArea", "wait 1.2");
 			Assert.Equal(12, PlayerPrefs.GetInt("SELECT_AREA"));
 			AssertStandsOn("WorldChara", "BonusArea");
@@ -170,10 +175,30 @@ namespace ChalkDashTests
 		public void Bonus_InBonusTime_Starts()
 		{
 			PlayerPrefs.SetInt("SELECT_AREA", 12);
-			LoadWithBonusHour(DateTime.Now.Hour);
+			LoadWithBonus(DateTime.Today.AddHours(DateTime.Now.Hour));
 			Assert.True(Get<BonusTime>("BonusTime").bonusFlg);
 			Run("send SelectWorld ClickInBt", "wait 1");
 			Assert.True(Logged("LoadLevel GameScene"));
+		}
+
+		[Fact]
+		public void Bonus_RunsItsWholeHour_ClockCountsToTheNearestOne()
+		{
+			DateTime now = DateTime.Now;
+			if (now.Hour < 2 || now.Minute == 59) return;	// the times below must fall on today
+
+			// begun in the last hour at :59, so still on past the hour
+			LoadWithBonus(now.AddMinutes(-now.Minute - 1));
+			Assert.True(Get<BonusTime>("BonusTime").bonusFlg);
+			Assert.Contains("BonusHour: 00", Screen());
+
+			// one taken today (next in 99 days), one over an hour ago (next tomorrow)
+			DateTime taken = now.AddHours(-2), over = now.AddHours(-1);
+			PlayerPrefs.SetString("DEFINE_BONUS_LAST", taken.AddMinutes(10).ToString());
+			LoadWithBonus(taken, over);
+			Assert.False(Get<BonusTime>("BonusTime").bonusFlg);
+			Assert.Equal(over.Hour, Get<BonusTime>("BonusTime").nextHour);
+			Assert.Contains("BonusHour: 22", Screen());
 		}
 
 		[Fact]
@@ -229,8 +254,10 @@ namespace ChalkDashTests
 			PlayerPrefs.SetInt("DEFINE_SCORE_1_1", 72);
 			PlayerPrefs.SetInt("DEFINE_SCORE_1_2", 450);
 			PlayerPrefs.SetInt("DEFINE_STAR_1_2", 3);
+			PlayerPrefs.SetInt("DEFINE_SCORE_6_1", 451);
 			LoadInArea(1, 1);
 			Assert.Equal(3, PlayerPrefs.GetInt("DEFINE_STAR_1_1"));
+			Assert.Equal(3, PlayerPrefs.GetInt("DEFINE_STAR_6_1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("DEFINE_STAR_1_2"));
 			Assert.Contains("Stage1Star: sprite star_mini_3", Screen());
 			Assert.Contains("StageStar: sprite star_3", Screen());

@@ -31,6 +31,13 @@ namespace ChalkDashTests
 		}
 
 		[Fact]
+		public void CommandWithAMistypedNumberPrintsItsUsage()
+		{
+			Load("Title");
+			Assert.Equal("usage: mouse down|move|up <x> <y>\nusage: wait <seconds>\n", Run("mouse down 1O 20", "wait 1.5s").Replace("\r", ""));
+		}
+
+		[Fact]
 		public void StartUpPlaysBgmShowsBackgroundAndUpgradesOnce()
 		{
 			PlayerPrefs.SetInt("SELECT_CHARA_DATA", 1);

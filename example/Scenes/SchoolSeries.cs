@@ -16,7 +16,7 @@ namespace ChalkDashExample
 			scene.fade = MakeFade();
 			Set(scene, "linesObj", Sprite("Lines", go, "lines").gameObject);
 			// パネル i: the app that ClickLinkButton i opens
-			string[] apps = { "droperaser", "rulerbattle", "golfondesk", "tabletennisondesk", "pleaselendtome", "pleaselendtome" };
+			string[] apps = { "droperaser", "rulerbattle", "golfondesk", "tabletennisondesk", "chalkdashdx", "pleaselendtome" };
 			var panels = new tk2dSpriteController[apps.Length];
 			for (int i = 0; i < apps.Length; i++)
 				panels[i] = Sprite("AppPanel" + i, go, "app_" + apps[i]).gameObject.AddComponent<tk2dSpriteController>();

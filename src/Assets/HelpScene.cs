@@ -27,6 +27,7 @@ public class HelpScene : MonoBehaviour {
 	}
 
 	public void Pop(){
+		StopCoroutine("Fase2");
 		showFlg = true;
 		helpIndex = 0;
 		frame.SetActive(true);

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Tips : MonoBehaviour {
 
-	private int TipsNum = 12;
+	private int TipsNum = 13;
 	
 	string[,] tips_text = { { "Tips その1",
 							  "チョークは使いすぎるとなく" + System.Environment.NewLine

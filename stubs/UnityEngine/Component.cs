@@ -78,7 +78,15 @@ namespace UnityEngine
 			IEnumerator routine;
 			try { routine = (IEnumerator)m.Invoke(this, null); }
 			catch (TargetInvocationException e) { Messages.LogException(e.InnerException); return null; }
-			return Engine.StartCoroutine(this, routine);
+			Coroutine co = Engine.StartCoroutine(this, routine);
+			if (co != null) co.methodName = methodName;
+			return co;
+		}
+
+		// Stops the coroutines started by that method name.
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
 		}
 
 		public void StopAllCoroutines()
@@ -96,6 +104,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string methodName;
 		internal object waitFor;
 		internal double waitUntil;
 		internal int yieldFrame;

@@ -29,12 +29,11 @@ public class BreakBlock : MonoBehaviour {
 		{
 			collider.enabled = false;
 			
-			smoke.ParticleSize( sprite.scale.x, sprite.scale.y );
-			
 			LifeSpeed = 0.3f;
 			
 			if( smoke != null )
 			{
+				smoke.ParticleSize( sprite.scale.x, sprite.scale.y );
 				smoke.StartParticle( true );
 			}
 			

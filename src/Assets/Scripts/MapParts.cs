@@ -165,8 +165,8 @@ public class MapParts : MonoBehaviour
 		
 		//マップオブジェクト
 		//リストの中身をコピーする
-		if( objectTopListc != null )
-			objectTopListc = new List<GameObject>( objectTopListc );
+		if( objectTopList != null )
+			objectTopListc = new List<GameObject>( objectTopList );
 		
 		if( objectDownList_1 != null )
 			objectDownList_1c = new List<GameObject>( objectDownList_1 );

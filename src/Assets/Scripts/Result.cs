@@ -607,7 +607,7 @@ public class Result : MonoBehaviour
 			if (disp_score_float < score_float)
 			{
 				disp_score_float += disp_score_plus;
-				disp_total_point_float += disp_total_point_float_plus;
+				disp_total_point_float += disp_score_plus;
 				break;
 			}
 			disp_score_float = score_float;

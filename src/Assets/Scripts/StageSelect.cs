@@ -120,7 +120,7 @@ public class StageSelect : MonoBehaviour {
 		}
 	}
 
-	void FixedUpdate () {
+	void Update () {
 		//画面遷移中の入力拒否
 		if(noResponseTime > 0.0f)
 		{

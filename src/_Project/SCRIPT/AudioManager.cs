@@ -114,6 +114,7 @@ public class AudioManager : MonoBehaviour {
             mSeIndex = _index;
             mActive = _active;
             mWaitTime = _waitTime;
+            mLoopFlg = _loop;
             mSetTime = _setTime;
             mVolume = _volume;
         }
@@ -123,6 +124,7 @@ public class AudioManager : MonoBehaviour {
             mBgmIndex  = _index;
             mActive = _active;
             mWaitTime = _waitTime;
+            mLoopFlg = _loop;
             mSetTime = _setTime;
             mVolume = _volume;
         }
@@ -240,6 +242,7 @@ public class AudioManager : MonoBehaviour {
         if((int)BGM_INDEX.MAX_NUM > (int)_bgmIndex)
         {
             mBgmObjs[(int)_bgmIndex].audio.volume = _volume;
+            mBgmObjs[(int)_bgmIndex].audio.pitch = _pitch;
             mBgmObjs[(int)_bgmIndex].audio.PlayDelayed(_setTime);
             mBgmObjs[(int)_bgmIndex].audio.loop = _loop;
         }

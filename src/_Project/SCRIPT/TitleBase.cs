@@ -121,7 +121,7 @@ public class TitleBase : MonoBehaviour
 		));
 	}
 
-    void FixedUpdate()
+    void Update()
     {
         // 「戻る」 ボタン
         if ( Input.GetKeyUp(KeyCode.Escape) && !load_flg)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public class Language : MonoBehaviour {
+public class LocalizationText : MonoBehaviour {
 
 	public string Japanese = string.Empty;
 	public string English = string.Empty;

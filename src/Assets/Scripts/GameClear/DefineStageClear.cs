@@ -194,7 +194,7 @@ public class DefineStageClear : MonoBehaviour {
         if(FIRST_CHECK_FLG){
             FIRST_CHECK_FLG = false;
         }
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= 10; i++)
         {
             for (int j = 1; j <= 8; j++)
             {

@@ -13,9 +13,9 @@ public class SelectScroll : VerticalScroll
 	private Vector3 lastPosition;
 	private int stopCount = 0;
 
-	new public void FixedUpdate()
+	new public void Update()
 	{
-		base.FixedUpdate();
+		base.Update();
 
 		// 離して止まったら(2回続けて動かない)選択中のキャラに合わせる
 		Vector3 pos = scroll.transform.position;

@@ -96,7 +96,7 @@ public class VerticalScroll : MonoBehaviour {
 		initEndPositionY_ = this.endPositionY;
 	}
 
-	public void FixedUpdate() 
+	public void Update() 
 	{
  
 

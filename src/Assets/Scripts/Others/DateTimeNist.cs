@@ -17,14 +17,18 @@ public class DateTimeNist {
 			webRequest.CachePolicy = new System.Net.Cache.RequestCachePolicy (System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
 			webRequest.Timeout = 2000;
 			try {
-				HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse ();
-				if (webResponse.StatusCode == HttpStatusCode.OK) {
-					StreamReader stream = new StreamReader (webResponse.GetResponseStream ());
-					string html = stream.ReadToEnd ();
-					string time = Regex.Match (html, @"(?<=\btime="")[^""]*").Value;
-					double milliseconds = Convert.ToInt64 (time) / 1000.0;
-					userTime = new DateTime (1970, 1, 1).AddMilliseconds (milliseconds).ToLocalTime ();
+				using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse ()) {
+					if (webResponse.StatusCode == HttpStatusCode.OK) {
+						using (StreamReader stream = new StreamReader (webResponse.GetResponseStream ())) {
+							string html = stream.ReadToEnd ();
+							string time = Regex.Match (html, @"(?<=\btime="")[^""]*").Value;
+							double milliseconds = Convert.ToInt64 (time) / 1000.0;
+							userTime = new DateTime (1970, 1, 1).AddMilliseconds (milliseconds).ToLocalTime ();
+						}
+					}
 				}
+			} catch (FormatException e) {
+				Debug.Log ("errres.ResponseUri" + e.Message);
 			} catch (WebException e) {
 				if (e.Status == WebExceptionStatus.ProtocolError) {
 					HttpWebResponse res = (HttpWebResponse)e.Response;

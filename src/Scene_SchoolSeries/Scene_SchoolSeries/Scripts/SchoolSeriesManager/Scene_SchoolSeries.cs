@@ -137,7 +137,7 @@ public class Scene_SchoolSeries : MonoBehaviour
     }
 
 	void ClickLinkButton4(){
-		OpenURL(APP_TYPE.PLEASE_LENDTOM);
+		OpenURL(APP_TYPE.CHALK_DASH_DX);
         AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BT);
     }
 

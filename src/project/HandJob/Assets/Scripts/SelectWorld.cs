@@ -305,6 +305,7 @@ public class SelectWorld : MonoBehaviour {
             SaveEndless();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isEndless ){
+            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + 8, 0) == 0 && nextIndex != 0 )return;
             MoveCharaFromEndless();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
@@ -313,6 +314,7 @@ public class SelectWorld : MonoBehaviour {
             SaveBonus();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isBonus ){
+            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + 8, 0) == 0 && nextIndex != 0 )return;
             MoveCharaFromBonus();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);

@@ -102,7 +102,7 @@ public class BonusTime : MonoBehaviour {
 
 					bonusTime[i] = bonusTime[i].AddDays(99);
 
-				}else if (bonusHourList[i] < nowTime.Hour) {
+				}else if (endTime <= nowTime) {
 					//	もしエリアのボーナス時間が今より過ぎていたら（例：現在 15:00 + bonusｈｏｕｒ[i] = 13:00）ボーナス時間を明日にする
 					bonusTime[i] = bonusTime[i].AddDays(1);
 				}
@@ -178,7 +178,7 @@ public class BonusTime : MonoBehaviour {
 		//	残り時間を計る
 		for (int i = 0; i < bonusTime.Length; i++) {
 
-			if (bonusTime[i].Hour == nowTime.Hour) {
+			if (nowTime >= bonusTime[i] && nowTime < bonusTime[i].AddHours(1)) {
 				//	時を格納
 				nokori = bonusTime[i];
 				break;
@@ -205,8 +205,8 @@ public class BonusTime : MonoBehaviour {
 			//	検査する時間と現在時間の差を格納
 			TimeSpan atoTime = bonusTime[i] - nowTime;
 			//	検査する時間と現在時間の差を格納（。いちばん最新）
-			if (hours > atoTime.Hours){
-				hours = atoTime.Hours;
+			if (hours > atoTime.TotalHours){
+				hours = atoTime.TotalHours;
 				nokoriTime = atoTime;
 				nextHour = bonusTime[i].Hour;
 				nextMinute = bonusMinuteList[i];
