@@ -46,13 +46,13 @@ public class MapParts : MonoBehaviour
 			{
 
 				if( ( gameObject.transform.position.x + MAP_WIDTH ) < rival.transform.localPosition.x 
-				   && player.PlayerState != (int)Player.PLAYER_STATE.DEAD )
+				   && player.PlayerState != Player.PLAYER_ST.STATE_DEAD )
 				{
 					Destroy( gameObject );
 				}
 
 			}
-			else if( player.PlayerState != (int)Player.PLAYER_STATE.DEAD )
+			else if( player.PlayerState != Player.PLAYER_ST.STATE_DEAD )
 			{
 				Destroy( gameObject );
 			}
@@ -79,14 +79,14 @@ public class MapParts : MonoBehaviour
 		int GroundImageIndex = MapCollection.GetSpriteIdByName( "map_" + MapNo.ToString() + "_ground" );
 		int EdgeImageIndex = 0;
 
-		if (MapNo == 7) 
+		if (MapNo == Define.AREA_Desert) 
 		{
-			Collider[] ar = this.transform.GetComponentsInChildren<Collider>();
-			for (int i = 0; i < ar.Length; i++) 
+			Collider[] colliders = this.transform.GetComponentsInChildren<Collider>();
+			for (int i = 0; i < colliders.Length; i++) 
 			{
-				if (ar [i].gameObject.tag == "Floor" && this.name != "StageMap0(Clone)" && this.name != "StageMapG(Clone)") 
+				if (colliders [i].gameObject.tag == "Floor" && this.name != "StageMap0(Clone)" && this.name != "StageMapG(Clone)") 
 				{
-					ar [i].isTrigger = true;
+					colliders [i].isTrigger = true;
 				}
 			}
 		}
@@ -99,7 +99,7 @@ public class MapParts : MonoBehaviour
 		//ここだけ変える
 		for (int i = 0; i < groundBackList.Count; i++ ) 
 		{
-			if(PlayerPrefs.GetInt("SELECT_AREA") == 10)
+			if(PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_VOLCANO)
 			{
 				groundBackList[i].SetSprite( MapCollection, MapCollection.GetSpriteIdByName( "map_" + MapNo.ToString() + "_background" ) );
 
@@ -134,7 +134,7 @@ public class MapParts : MonoBehaviour
 		//エッジ
 		//12だけエッジ持たせない
 
-		if (MapNo != 12) {
+		if (MapNo != Define.AREA_BONUS) {
 			EdgeImageIndex = MapCollection.GetSpriteIdByName ("map_" + MapNo.ToString () + "_edge" );
 			for (int i = 0; i < edgeList.Count; i++) {
 				edgeList [i].SetSprite (MapCollection,EdgeImageIndex);
@@ -265,14 +265,14 @@ public class MapParts : MonoBehaviour
 				int RandNum = Random.Range( 0, objectDownList_1c.Count );
 				
 				//小さくしたり、大きくしたりする
-				float SaveNum = Random.Range( 0.8f, 1.1f );
+				float scale = Random.Range( 0.8f, 1.1f );
 
 				//プレハブの取得(一本の木)
 				GameObject InsOb = (GameObject)Instantiate (Resources.Load ( MAP_PATH + "1/DownObject_1_" + 1 ) );
 				
 				InsOb.transform.parent = objectDownList_1c[RandNum].transform;
 				InsOb.transform.localPosition = InsPos;
-				InsOb.transform.localScale = new Vector3( SaveNum, SaveNum, 1f );
+				InsOb.transform.localScale = new Vector3( scale, scale, 1f );
 
 				
 				objectDownList_1c.RemoveAt( RandNum );
@@ -287,7 +287,7 @@ public class MapParts : MonoBehaviour
 				int RandNum = Random.Range( 0, objectDownList_2c.Count );
 				
 				//小さくしたり、大きくしたりする
-				float SaveNum = Random.Range( 0.8f, 1.1f );
+				float scale = Random.Range( 0.8f, 1.1f );
 				
 				//プレハブの取得
 				GameObject InsOb = (GameObject)Instantiate (Resources.Load ( 
@@ -297,7 +297,7 @@ public class MapParts : MonoBehaviour
 					InsOb.transform.parent = objectDownList_2c [RandNum].transform;
 				}
 				InsOb.transform.localPosition = InsPos;
-				InsOb.transform.localScale = new Vector3( SaveNum, SaveNum, 1f );
+				InsOb.transform.localScale = new Vector3( scale, scale, 1f );
 				
 				objectDownList_2c.RemoveAt( RandNum );
 			}
@@ -316,14 +316,14 @@ public class MapParts : MonoBehaviour
 			int RandNum = Random.Range( 0, objectDownList_2c.Count );
 			
 			//小さくしたり、大きくしたりする
-			float SaveNum = Random.Range( 0.8f, 1.1f );
+			float scale = Random.Range( 0.8f, 1.1f );
 			
 			//プレハブの取得
 			GameObject InsOb = (GameObject)Instantiate (Resources.Load ( MAP_PATH + "2/DownObject_2_" + 1 ) );
 			
 			InsOb.transform.parent = objectDownList_2c[RandNum].transform;
 			InsOb.transform.localPosition = InsPos;
-			InsOb.transform.localScale = new Vector3( SaveNum, SaveNum, 1f );
+			InsOb.transform.localScale = new Vector3( scale, scale, 1f );
 			
 			objectDownList_2c.RemoveAt( RandNum );
 		}
@@ -341,14 +341,14 @@ public class MapParts : MonoBehaviour
 			int RandNum = Random.Range( 0, objectDownList_2c.Count );
 			
 			//小さくしたり、大きくしたりする
-			float SaveNum = Random.Range( 0.8f, 1.1f );
+			float scale = Random.Range( 0.8f, 1.1f );
 			
 			//プレハブの取得
 			GameObject InsOb = (GameObject)Instantiate (Resources.Load ( MAP_PATH + "3/DownObject_2_" + 1 ) );
 			
 			InsOb.transform.parent = objectDownList_2c[RandNum].transform;
 			InsOb.transform.localPosition = InsPos;
-			InsOb.transform.localScale = new Vector3( SaveNum, SaveNum, 1f );
+			InsOb.transform.localScale = new Vector3( scale, scale, 1f );
 			
 			objectDownList_2c.RemoveAt( RandNum );
 		}

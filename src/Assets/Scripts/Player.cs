@@ -14,13 +14,6 @@ public class Player : MonoBehaviour {
 		public const int STATE_DEAD = 3;
 	}
 
-	public enum PLAYER_STATE {
-		NONE,
-		NORMAL,
-		RESULT,
-		DEAD,
-	}
-
 	// 1メートルの長さ
 	const float METER = 10f;
 	// マップ1つの幅

@@ -1399,15 +1399,15 @@ public class MapManager : MonoBehaviour
 	void Start ()
 	{
 		string path	= STAGE_NORMAL_NAME;
-		if( PlayerPrefs.GetInt( "SELECT_AREA", 0 ) == 11 )	endlessFlg	= true;		// エンドレスか通常か
-		if( PlayerPrefs.GetInt( "SELECT_AREA", 0 ) == 12 )	bonusFlg	= true;		// ボーナスか通常か
+		if( PlayerPrefs.GetInt( "SELECT_AREA", 0 ) == Define.AREA_ENDLESS )	endlessFlg	= true;		// エンドレスか通常か
+		if( PlayerPrefs.GetInt( "SELECT_AREA", 0 ) == Define.AREA_BONUS )	bonusFlg	= true;		// ボーナスか通常か
 
 		if( endlessFlg )
 		{
 			int i = 0;
 			
 			// set endless stage
-			MapWordNo = 11;// エンドレス用マップワード番号
+			MapWordNo = Define.AREA_ENDLESS;// エンドレス用マップワード番号
 			MapeasyParsList			= new MapParts[EndlessEasyMapList.Length];			//マップリストの初期化
 			MaphardParsList			= new MapParts[EndlessHardMapList.Length];
 			
@@ -1436,7 +1436,7 @@ public class MapManager : MonoBehaviour
 		{
 			int i = 0;
 			// set bonusstage
-			MapWordNo	= 12;		// ボーナス用マップワード番号
+			MapWordNo	= Define.AREA_BONUS;		// ボーナス用マップワード番号
 			
 			BonusPartsList = new MapParts[BonusMapList.Length];
 			for( i  = 0; i < BonusPartsList.Length; i++ )
@@ -1461,17 +1461,17 @@ public class MapManager : MonoBehaviour
 			EdgeRightCheak			= new bool[StageMapList[StageNum].Length];
 			EdgeLeftCheak			= new bool[StageMapList[StageNum].Length];
 
-			for( int i=0,j=0; i+j<MapeasyParsList.Length; i++)
+			for( int i=0; i<MapeasyParsList.Length; i++)
 			{
-				MapeasyParsList[i] = (MapParts)Resources.Load( path + StageMapList[StageNum][i+j], typeof(MapParts) );	//ゲームオブジェクトをロードして、格納	
+				MapeasyParsList[i] = (MapParts)Resources.Load( path + StageMapList[StageNum][i], typeof(MapParts) );	//ゲームオブジェクトをロードして、格納	
 			}
 
 			player.SetReDistance( MapeasyParsList.Length );
 
-			if( PlayerPrefs.GetInt( "SELECT_STAGE", 0 ) == 8 )
+			if( PlayerPrefs.GetInt( "SELECT_STAGE", 0 ) == Define.STAGE_8 )
 			{
 				rival.gameObject.SetActive( true );
-				if( MapWordNo == 5 )
+				if( MapWordNo == Define.AREA_TOWN )
 				{
 					rival.SetSmall();
 				}
@@ -1587,24 +1587,24 @@ public class MapManager : MonoBehaviour
 		}
 	}
 	
-	string CreateEndlessMap( int kind, int num=2 )
+	string CreateEndlessMap( int kind, int which=2 )
 	{
 		Vector3 map_pos = EndlessMap.transform.position;
-		map_pos.x += (float)(MAP_WIDTH * EndlessMapIndex);
+		map_pos.x += MAP_WIDTH * EndlessMapIndex;
 
-		if( num == 3)
+		if( which == 3)
 		{
 			map_parts = (MapParts)Instantiate( BonusPartsList[ kind ], map_pos, new Quaternion() );
 		}
-		else if (num == 2 )
+		else if (which == 2 )
 		{
 			map_parts = (MapParts)Instantiate( MapeasyParsList[ kind ], map_pos, new Quaternion() );
 		}
-        else if (num == 1)
+        else if (which == 1)
         {
             map_parts = (MapParts)Instantiate(MaphardParsList[kind], map_pos, new Quaternion());
         }
-        else if (num == 0)
+        else if (which == 0)
         {
             map_parts = (MapParts)Instantiate(MapParsList_Chalk[kind], map_pos, new Quaternion());
         }
@@ -1625,7 +1625,7 @@ public class MapManager : MonoBehaviour
 		setFlg = true;
 		return map_parts.name.Replace("(Clone)",string.Empty);
 	}
-	void SetBackGroundMap( int kind )
+	void SetBackGroundMap( int index )
 	{
 		map_parts.SetEdge( edgeFlg );// edgeflgを引き渡して、毎回ステージのエッジの状態をチェックする
 		edgeFlg = map_parts.GetEdge();
