@@ -5,7 +5,7 @@ public class StageSelect : MonoBehaviour {
 	//状態
 	public const int STATE_WORLD = 0;
 	public const int STATE_AREA  = 1;
-	public int State = 0;
+	public int State = STATE_WORLD;
 	public static class STATE { public const int LOAD = 2; }
 	public WorldController WorldControllerSC;
 
@@ -51,7 +51,7 @@ public class StageSelect : MonoBehaviour {
 		selectWorld.Init();
 		//起動時に参照するフラグによって切り替え
 		if(PlayerPrefs.GetInt("SELECT_STAGE_WORLD_FLG", 1) != 0){
-			State = 0;
+			State = STATE_WORLD;
 			RetrunButton.SetActive(true);
 			selectWorld.gameObject.SetActive(true);
 			for(int i = 0 ; i < selectWorld.areaList.Length ; i ++ ){
@@ -59,7 +59,7 @@ public class StageSelect : MonoBehaviour {
 			}
 			areaData.gameObject.SetActive(false);
 		}else{
-			State = 1;
+			State = STATE_AREA;
 			RetrunButton.SetActive(false);
 			selectWorld.gameObject.SetActive(false);
 			selectWorld.areaList[PlayerPrefs.GetInt("SELECT_AREA", 1) -1].gameObject.SetActive(true);
@@ -81,10 +81,10 @@ public class StageSelect : MonoBehaviour {
 		{
 			for(int stage = 8; stage > 0; --stage)
 			{
-				int clear1 = PlayerPrefs.GetInt("DEFINE_CLEAR_" + area + "_" + stage, 0);
+				int clear = PlayerPrefs.GetInt("DEFINE_CLEAR_" + area + "_" + stage, 0);
 				int work   = PlayerPrefs.GetInt("DEFINE_CLEAR_" + area + "_" + stage + "_WORK", 0);
 
-				if(clear1 > work)
+				if(clear > work)
 				{
 					if(stage != 8)  // ステージの演出
 					{
@@ -92,7 +92,7 @@ public class StageSelect : MonoBehaviour {
 							selectWorld.areaList[area -1].stageCheck[stage].Direction();
 						}
 
-						PlayerPrefs.SetInt("DEFINE_CLEAR_" + area + "_" + stage + "_WORK", clear1);
+						PlayerPrefs.SetInt("DEFINE_CLEAR_" + area + "_" + stage + "_WORK", clear);
 						break;
 					}
 					else 		   // エリアの演出
@@ -106,12 +106,12 @@ public class StageSelect : MonoBehaviour {
 							}
 							selectWorld.gameObject.SetActive(true);
 							selectWorld.Init();
-							State = 0;
+							State = STATE_WORLD;
 							RetrunButton.SetActive(true);
 							areaData.gameObject.SetActive(false);
 							selectWorld.AreaPath[area].Direction();
 							selectWorld.newAreaDialog.Pop(area);
-							PlayerPrefs.SetInt("DEFINE_CLEAR_" + area + "_" + stage + "_WORK", clear1);
+							PlayerPrefs.SetInt("DEFINE_CLEAR_" + area + "_" + stage + "_WORK", clear);
 						}
 						break;
 					}
@@ -230,7 +230,7 @@ public class StageSelect : MonoBehaviour {
 		"islocal",true	,
 		"easetype", iTween.EaseType.easeOutQuad));
 		//エリアを初期位置に戻す，演出の後，非表示
-		iTween.MoveTo(areaObject.gameObject,
+		iTween.MoveTo(areaObject,
 		              iTween.Hash(
 		"x",-133.4,
 		"time",0.55f,
@@ -258,7 +258,7 @@ public class StageSelect : MonoBehaviour {
 
 		//エリアを初期化，表示
 		areaObject.transform.localPosition = new Vector3(133.4f, 0, 0);
-		iTween.MoveTo(areaObject.gameObject,
+		iTween.MoveTo(areaObject,
 		              iTween.Hash(
 		"x",0,
 		"time",0.55f,

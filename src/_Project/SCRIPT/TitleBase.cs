@@ -91,14 +91,14 @@ public class TitleBase : MonoBehaviour
                 iTween.PARAM_LIST.TIME, 1.0f,
                 iTween.PARAM_LIST.DELAY, 4.5f
             ));    
-            StartCoroutine(_LinesObjScaling(5.5f));       
+            StartCoroutine(_SchoolSeriesCheckScaling(5.5f));       
         }
     }
     IEnumerator _StartSchoolSeriesButtonAni(float _delay)
     {
         yield return new WaitForSeconds(_delay);
         schoolSeriesButton.transform.localEulerAngles = new Vector3(0, 0, 0);
-        iTween.PunchRotation(schoolSeriesButton.gameObject, iTween.Hash(
+        iTween.PunchRotation(schoolSeriesButton, iTween.Hash(
             "z", 30f,
             "delay", 3.0f,
             "time", 1.0f,
@@ -107,7 +107,7 @@ public class TitleBase : MonoBehaviour
         ));         
     }
 
-	IEnumerator _LinesObjScaling(float _delay)
+	IEnumerator _SchoolSeriesCheckScaling(float _delay)
 	{
 		yield return new WaitForSeconds(_delay);
 

@@ -39,11 +39,11 @@ public class SelectWorld : MonoBehaviour {
 
     public void Init () {
         selectArea = nextIndex = selectChara.index = PlayerPrefs.GetInt("SELECT_AREA",1) - 1;
-        if( PlayerPrefs.GetInt("SELECT_AREA") == 11 ){
+        if( PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_ENDLESS ){
             selectChara.transform.position = new Vector3(endlessArea.transform.position.x - 1f, endlessArea.transform.position.y + 3f, selectChara.transform.position.z);
             toEndlessFlg = false;
             stageFlag = StageFlag.EndlessStage;
-        }else if( PlayerPrefs.GetInt("SELECT_AREA") == 12 ){
+        }else if( PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_BONUS ){
             selectChara.transform.position = new Vector3(bonusArea.transform.position.x - 1f, bonusArea.transform.position.y + 3f, selectChara.transform.position.z);
             toBonusFlg = false;
             stageFlag = StageFlag.BonusStage;
@@ -70,11 +70,11 @@ public class SelectWorld : MonoBehaviour {
 
     public void SkipMove()
     {
-        if( PlayerPrefs.GetInt("SELECT_AREA") == 11 ){
+        if( PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_ENDLESS ){
             iTween.MoveTo(selectChara.gameObject, iTween.Hash("x",endlessArea.transform.position.x - 1f,
                                                                "y", endlessArea.transform.position.y + 3f,
                                                                "time", 0));
-        }else if( PlayerPrefs.GetInt("SELECT_AREA") == 12 ){
+        }else if( PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_BONUS ){
             iTween.MoveTo(selectChara.gameObject, iTween.Hash("x",bonusArea.transform.position.x - 1f,
                                                                "y", bonusArea.transform.position.y + 3f,
                                                                "time", 0));
@@ -305,7 +305,7 @@ public class SelectWorld : MonoBehaviour {
             SaveEndless();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isEndless ){
-            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + 8, 0) == 0 && nextIndex != 0 )return;
+            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 )return;
             MoveCharaFromEndless();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
@@ -314,7 +314,7 @@ public class SelectWorld : MonoBehaviour {
             SaveBonus();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isBonus ){
-            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + 8, 0) == 0 && nextIndex != 0 )return;
+            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 )return;
             MoveCharaFromBonus();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
@@ -329,7 +329,7 @@ public class SelectWorld : MonoBehaviour {
                 stageSelect.ChangeArea(selectArea);
                 SaveSelect();
             }else{
-                if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + 8, 0) == 0 && nextIndex != 0 ){
+                if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 ){
                     return;
                 }
                 if( stageSelect.GetNoResponseTime() > 0 )return;
@@ -347,12 +347,12 @@ public class SelectWorld : MonoBehaviour {
 
     private void SaveEndless()
     {
-        PlayerPrefs.SetInt("SELECT_AREA",11);
+        PlayerPrefs.SetInt("SELECT_AREA",Define.AREA_ENDLESS);
     }
 
     private void SaveBonus()
     {
-        PlayerPrefs.SetInt("SELECT_AREA",12);
+        PlayerPrefs.SetInt("SELECT_AREA",Define.AREA_BONUS);
         PlayerPrefs.SetString("DEFINE_BONUS_LAST",System.DateTime.Now.ToString());
     }
 

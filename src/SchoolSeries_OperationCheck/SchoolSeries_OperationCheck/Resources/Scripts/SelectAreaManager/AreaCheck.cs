@@ -64,7 +64,7 @@ public class AreaCheck : MonoBehaviour {
 		//	通常ステージならば判定へ
 		if(stageFlag		==	StageFlag.NormalStage){
 			//	selectareaの最終ステージがクリアされているか
-			if (PlayerPrefs.GetInt ("DEFINE_CLEAR_" + selectArea + "_" + 8, 0) == 0) {
+			if (PlayerPrefs.GetInt ("DEFINE_CLEAR_" + selectArea + "_" + Define.STAGE_8, 0) == 0) {
 				//	クリア旗非表示
 				if (clearFlag != null)			clearFlag.SetActive(false);
 	
@@ -74,7 +74,7 @@ public class AreaCheck : MonoBehaviour {
 				//	クリアしている最大エリアを取得
 				int oldArea = selectArea - 1;
 				//	旧エリア最終ステージがクリアされていなければ
-				if (PlayerPrefs.GetInt ("DEFINE_CLEAR_" + oldArea + "_" + 8, 0) == 0 && selectArea != 1) {
+				if (PlayerPrefs.GetInt ("DEFINE_CLEAR_" + oldArea + "_" + Define.STAGE_8, 0) == 0 && selectArea != 1) {
 					//	ボタンを非表示		
 					bt.gameObject.SetActive(false);
 				}

@@ -7,7 +7,7 @@ public class AreaData : MonoBehaviour {
 	public TextMesh highScore;
 	public tk2dSprite star;
 	
-	private int starAll;
+	private int starCount;
 	private int areaWork;
 	private int stageWork;
 	private int indexWork;
@@ -20,7 +20,7 @@ public class AreaData : MonoBehaviour {
 		areaWork = area;
 		stageWork = stage;
 	
-		starAll = PlayerPrefs.GetInt("DEFINE_STAR_" + area + "_" + stage, 0);
+		starCount = PlayerPrefs.GetInt("DEFINE_STAR_" + area + "_" + stage, 0);
 
 
 		int AREA = area - 1;
@@ -33,7 +33,7 @@ public class AreaData : MonoBehaviour {
 	public void SetDataInvoke() {	
 		stageNum.text = "" + stageWork;
 		highScore.text = "" + PlayerPrefs.GetInt("DEFINE_SCORE_" + areaWork + "_" + stageWork, 0);
-		star.SetSprite("star_" + starAll);
+		star.SetSprite("star_" + starCount);
 	}
 	public void EffectStart() {
 		StartCoroutine("EffectStartEnumerator");
