@@ -56,13 +56,13 @@ public class ScrollTextData : MonoBehaviour {
 
         //アルファ値が0の場合オブジェクトの非有効化
         if (Alpha <= 0) {
-            if(text_object.gameObject.activeSelf){
-		        text_object.gameObject.SetActive(false);
+            if(text_object.activeSelf){
+		        text_object.SetActive(false);
 		    }
         //それ以外はオブジェクトの有効化
         } else {
-            if (!text_object.gameObject.activeSelf) {
-                text_object.gameObject.SetActive(true);
+            if (!text_object.activeSelf) {
+                text_object.SetActive(true);
             }
         }
 	}

@@ -226,7 +226,7 @@ public class Result : MonoBehaviour
 	{
 		resultStar.gameObject.SetActive(false);
 		base.gameObject.SetActive(true);
-		if (PlayerPrefs.GetInt("SELECT_AREA", 0) == 11 && _resultType == RESULT_TYPE.GAME_OVER)
+		if (PlayerPrefs.GetInt("SELECT_AREA", 0) == Define.AREA_ENDLESS && _resultType == RESULT_TYPE.GAME_OVER)
 		{
 			_resultType = RESULT_TYPE.ENDLESS;
 		}
@@ -246,7 +246,7 @@ public class Result : MonoBehaviour
 		{
 			get_point_float = total_point_float / 20f;
 		}
-		have_point_float = (float)PlayerPrefs.GetInt("GAME_PLAY_POINT", 0) + get_point_float;
+		have_point_float = PlayerPrefs.GetInt("GAME_PLAY_POINT", 0) + get_point_float;
 		disp_score_plus = score_float / 30f;
 		disp_get_point_plus = get_point_float / 30f;
 		disp_have_point_plus = get_point_float / 30f;
@@ -270,7 +270,7 @@ public class Result : MonoBehaviour
 		switch (_resultType)
 		{
 		case RESULT_TYPE.GAME_CLEAR:
-			if (area == 12)
+			if (area == Define.AREA_BONUS)
 			{
 				normalTitleScore.transform.localPosition = new Vector3(normalTitleScore.transform.localPosition.x, 6f, normalTitleScore.transform.localPosition.z);
 				normalGetPoint.transform.localPosition = new Vector3(normalGetPoint.transform.localPosition.x, 3f, normalGetPoint.transform.localPosition.z);
@@ -285,7 +285,7 @@ public class Result : MonoBehaviour
 			iTween.RotateTo(mGameClearTitle, iTween.Hash(iTween.PARAM_LIST.Z, 720f, iTween.PARAM_LIST.TIME, 0.5f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutQuad));
 			mClearTitleEffect.Play();
 			mDelayTime = 1f;
-			State = 6;
+			State = STATE_FADE_IN;
 			mResultState = StateGameClearDirection;
 			AudioManager.Instance.SePlay(AudioManager.SE_INDEX.RESULT_CLEAR);
 			break;
@@ -299,7 +299,7 @@ public class Result : MonoBehaviour
 			iTween.ShakeRotation(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.Z, 5f, iTween.PARAM_LIST.TIME, 0.8f, iTween.PARAM_LIST.DELAY, mDelayTime * 0.45f));
 			iTween.ScaleTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.X, 1.5f, iTween.PARAM_LIST.Y, 1.5f, iTween.PARAM_LIST.TIME, 0f));
 			mDelayTime *= 1.5f;
-			State = 7;
+			State = STATE_TITLE_SET;
 			mResultBack.ColorA = 0f;
 			star1.ColorA = 0f;
 			star2.ColorA = 0f;
@@ -317,7 +317,7 @@ public class Result : MonoBehaviour
 			iTween.ShakeRotation(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.Z, 5f, iTween.PARAM_LIST.TIME, 0.8f, iTween.PARAM_LIST.DELAY, mDelayTime * 0.45f));
 			iTween.ScaleTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.X, 1.5f, iTween.PARAM_LIST.Y, 1.5f, iTween.PARAM_LIST.TIME, 0f));
 			mDelayTime *= 1.5f;
-			State = 7;
+			State = STATE_TITLE_SET;
 			mResultBack.ColorA = 0f;
 			star1.ColorA = 0f;
 			star2.ColorA = 0f;
@@ -334,7 +334,7 @@ public class Result : MonoBehaviour
 			iTween.ShakeRotation(mBossLoseTitle, iTween.Hash(iTween.PARAM_LIST.Z, 5f, iTween.PARAM_LIST.TIME, 0.8f, iTween.PARAM_LIST.DELAY, mDelayTime * 0.45f));
 			iTween.ScaleTo(mBossLoseTitle, iTween.Hash(iTween.PARAM_LIST.X, 1.25f, iTween.PARAM_LIST.Y, 1.25f, iTween.PARAM_LIST.TIME, 0f));
 			mDelayTime *= 1.5f;
-			State = 7;
+			State = STATE_TITLE_SET;
 			mResultState = StateBossLoseDirection;
 			break;
 		}
@@ -344,7 +344,7 @@ public class Result : MonoBehaviour
 		star3.ColorA = 0f;
 		if (_resultType == RESULT_TYPE.GAME_CLEAR)
 		{
-			if (area != 12)
+			if (area != Define.AREA_BONUS)
 			{
 				mGameClearAnchor.SetActive(true);
 				mGameClearBonusAnchor.SetActive(false);
@@ -365,12 +365,12 @@ public class Result : MonoBehaviour
 		mGameOverTitle.SetActive(_resultType == RESULT_TYPE.GAME_OVER || _resultType == RESULT_TYPE.ENDLESS);
 		mBossLoseTitle.SetActive(_resultType == RESULT_TYPE.BOSS_LOSE);
 		mMoveAnimationCnt = 0;
-		int num = (int)score_float;
-		if (area != 11)
+		int score = (int)score_float;
+		if (area != Define.AREA_ENDLESS)
 		{
-			if (_resultType == RESULT_TYPE.GAME_CLEAR && num > PlayerPrefs.GetInt("DEFINE_SCORE_" + area + "_" + stage, 0))
+			if (_resultType == RESULT_TYPE.GAME_CLEAR && score > PlayerPrefs.GetInt("DEFINE_SCORE_" + area + "_" + stage, 0))
 			{
-				PlayerPrefs.SetInt("DEFINE_SCORE_" + area + "_" + stage, num);
+				PlayerPrefs.SetInt("DEFINE_SCORE_" + area + "_" + stage, score);
 				highScoreFlg = true;
 			}
 		}
@@ -419,9 +419,9 @@ public class Result : MonoBehaviour
 		}
 		switch (State)
 		{
-		case 0:
+		case STATE_NONE:
 			break;
-		case 1:
+		case STATE_ANIMATION:
 			mResultButtonAnimation.enabled = true;
 			iTween.MoveTo(mNumListAnimation[mMoveAnimationCnt].gameObject, iTween.Hash(iTween.PARAM_LIST.X, mNumListAnimation[mMoveAnimationCnt].transform.position.x - 130f, iTween.PARAM_LIST.TIME, 1f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutBack));
 			mDelayTime = 0.3f;
@@ -429,45 +429,45 @@ public class Result : MonoBehaviour
 			if (mMoveAnimationCnt >= mNumListAnimation.Length)
 			{
 				mDelayTime = COUNT_UP_DELAY;
-				State = 2;
+				State = STATE_SCORE;
 			}
 			break;
-		case 2:
+		case STATE_SCORE:
 			if (disp_score_float < score_float)
 			{
 				disp_score_float += disp_score_plus;
 				break;
 			}
 			disp_score_float = score_float;
-			State = 3;
+			State = STATE_GET_POINT;
 			if (highScoreFlg)
 			{
 				highScoreMark.Show();
 			}
 			break;
-		case 3:
+		case STATE_GET_POINT:
 			if (disp_get_point_float < get_point_float)
 			{
 				disp_get_point_float += disp_get_point_plus;
 				break;
 			}
 			disp_get_point_float = get_point_float;
-			State = 4;
+			State = STATE_HAVE_POINT;
 			break;
-		case 4:
+		case STATE_HAVE_POINT:
 			if (disp_have_point_float < have_point_float)
 			{
 				disp_have_point_float += disp_have_point_plus;
 				break;
 			}
 			disp_have_point_float = have_point_float;
-			State = 5;
+			State = STATE_END;
 			iTween.MoveTo(mTwitterBt, iTween.Hash("x", 0, "time", 1f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(mLineBt, iTween.Hash("x", 13, "time", 1f, "delay", 0.2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			break;
-		case 5:
+		case STATE_END:
 			break;
-		case 6:
+		case STATE_FADE_IN:
 			mBackFadeTime += Time.deltaTime;
 			mResultBack.ColorA = mBackFadeTime / BACK_FADE_TIME;
 			star1.ColorA = mResultBack.ColorA;
@@ -479,7 +479,7 @@ public class Result : MonoBehaviour
 				star1.ColorA = 1f;
 				star2.ColorA = 1f;
 				star3.ColorA = 1f;
-				State = 1;
+				State = STATE_ANIMATION;
 				mFireworksEffectsManager.EffectStart();
 				AdManager.Instance.ShowiMobileBanner();
 				if (!reviewDialog.Show())
@@ -500,9 +500,9 @@ public class Result : MonoBehaviour
 		}
 		switch (State)
 		{
-		case 0:
+		case STATE_NONE:
 			break;
-		case 1:
+		case STATE_ANIMATION:
 			mResultButtonAnimation.enabled = true;
 			iTween.MoveTo(mNumListAnimation[mMoveAnimationCnt].gameObject, iTween.Hash(iTween.PARAM_LIST.X, mNumListAnimation[mMoveAnimationCnt].transform.position.x - 130f, iTween.PARAM_LIST.TIME, 1f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutBack));
 			mDelayTime = 0.3f;
@@ -510,46 +510,46 @@ public class Result : MonoBehaviour
 			if (mMoveAnimationCnt >= mNumListAnimation.Length)
 			{
 				mDelayTime = COUNT_UP_DELAY;
-				State = 2;
+				State = STATE_SCORE;
 			}
 			break;
-		case 2:
+		case STATE_SCORE:
 			if (disp_score_float < score_float)
 			{
 				disp_score_float += disp_score_plus;
 				break;
 			}
 			disp_score_float = score_float;
-			State = 3;
+			State = STATE_GET_POINT;
 			break;
-		case 3:
+		case STATE_GET_POINT:
 			if (disp_get_point_float < get_point_float)
 			{
 				disp_get_point_float += disp_get_point_plus;
 				break;
 			}
 			disp_get_point_float = get_point_float;
-			State = 4;
+			State = STATE_HAVE_POINT;
 			break;
-		case 4:
+		case STATE_HAVE_POINT:
 			if (disp_have_point_float < have_point_float)
 			{
 				disp_have_point_float += disp_have_point_plus;
 				break;
 			}
 			disp_have_point_float = have_point_float;
-			State = 5;
+			State = STATE_END;
 			iTween.MoveTo(mTwitterBt, iTween.Hash("x", 0, "time", 1f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(mLineBt, iTween.Hash("x", 13, "time", 1f, "delay", 0.2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			break;
-		case 5:
+		case STATE_END:
 			break;
-		case 7:
+		case STATE_TITLE_SET:
 			iTween.MoveTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.Y, mGameOverTitleDefPos.y, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
 			iTween.ScaleTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.X, 1f, iTween.PARAM_LIST.Y, 1f, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
-			State = 6;
+			State = STATE_FADE_IN;
 			break;
-		case 6:
+		case STATE_FADE_IN:
 			mBackFadeTime += Time.deltaTime;
 			mResultBack.ColorA = mBackFadeTime / BACK_FADE_TIME;
 			star1.ColorA = mResultBack.ColorA;
@@ -561,7 +561,7 @@ public class Result : MonoBehaviour
 				star1.ColorA = 1f;
 				star2.ColorA = 1f;
 				star3.ColorA = 1f;
-				State = 1;
+				State = STATE_ANIMATION;
 				AdManager.Instance.ShowiMobileBanner();
 				AdManager.Instance.ShowiMobileSpotIn(AdManager.INTERSTITIAL_TYPE.RESULT);
 			}
@@ -578,9 +578,9 @@ public class Result : MonoBehaviour
 		}
 		switch (State)
 		{
-		case 0:
+		case STATE_NONE:
 			break;
-		case 1:
+		case STATE_ANIMATION:
 			mResultButtonAnimation.enabled = true;
 			iTween.MoveTo(mEndlessNumListAnimation[mMoveAnimationCnt].gameObject, iTween.Hash(iTween.PARAM_LIST.X, mEndlessNumListAnimation[mMoveAnimationCnt].transform.position.x - 130f, iTween.PARAM_LIST.TIME, 1f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutBack));
 			mDelayTime = 0.3f;
@@ -588,10 +588,10 @@ public class Result : MonoBehaviour
 			if (mMoveAnimationCnt >= mEndlessNumListAnimation.Length)
 			{
 				mDelayTime = COUNT_UP_DELAY;
-				State = 8;
+				State = STATE_ADVANCED_DISTANCE;
 			}
 			break;
-		case 8:
+		case STATE_ADVANCED_DISTANCE:
 			if (disp_advanced_dinstance_float < advanced_dinstance_float)
 			{
 				disp_advanced_dinstance_float += disp_advanced_dinstance_float_plus;
@@ -599,11 +599,11 @@ public class Result : MonoBehaviour
 			else
 			{
 				disp_advanced_dinstance_float = advanced_dinstance_float;
-				State = 2;
+				State = STATE_SCORE;
 			}
 			AudioManager.Instance.SePlay(AudioManager.SE_INDEX.DISTANCE_BONUS);
 			break;
-		case 2:
+		case STATE_SCORE:
 			if (disp_score_float < score_float)
 			{
 				disp_score_float += disp_score_plus;
@@ -612,7 +612,7 @@ public class Result : MonoBehaviour
 			}
 			disp_score_float = score_float;
 			disp_total_point_float = score_float;
-			State = 9;
+			State = STATE_TOTAL_SCORE;
 			mDelayTime = 0.5f;
 			for (int i = 0; i < mScoreEffect.Length; i++)
 			{
@@ -621,14 +621,14 @@ public class Result : MonoBehaviour
 			}
 			iTween.ScaleTo(mBonusSprite, iTween.Hash(iTween.PARAM_LIST.X, 1f, iTween.PARAM_LIST.Y, 1f, iTween.PARAM_LIST.TIME, 0.5f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutBack));
 			break;
-		case 9:
+		case STATE_TOTAL_SCORE:
 			if (disp_total_point_float < total_point_float)
 			{
 				disp_total_point_float += disp_total_point_float_plus;
 				break;
 			}
 			disp_total_point_float = total_point_float;
-			State = 3;
+			State = STATE_GET_POINT;
 			for (int j = 0; j < mScoreEffect.Length; j++)
 			{
 				mScoreEffect[j].loop = false;
@@ -638,34 +638,34 @@ public class Result : MonoBehaviour
 				endlessHighScoreMark.Show();
 			}
 			break;
-		case 3:
+		case STATE_GET_POINT:
 			if (disp_get_point_float < get_point_float)
 			{
 				disp_get_point_float += disp_get_point_plus;
 				break;
 			}
 			disp_get_point_float = get_point_float;
-			State = 4;
+			State = STATE_HAVE_POINT;
 			break;
-		case 4:
+		case STATE_HAVE_POINT:
 			if (disp_have_point_float < have_point_float)
 			{
 				disp_have_point_float += disp_have_point_plus;
 				break;
 			}
 			disp_have_point_float = have_point_float;
-			State = 5;
+			State = STATE_END;
 			iTween.MoveTo(mTwitterBt, iTween.Hash("x", 0, "time", 1f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(mLineBt, iTween.Hash("x", 13, "time", 1f, "delay", 0.2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			break;
-		case 5:
+		case STATE_END:
 			break;
-		case 7:
+		case STATE_TITLE_SET:
 			iTween.MoveTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.Y, mGameOverTitleDefPos.y, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
 			iTween.ScaleTo(mGameOverTitle, iTween.Hash(iTween.PARAM_LIST.X, 1f, iTween.PARAM_LIST.Y, 1f, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
-			State = 6;
+			State = STATE_FADE_IN;
 			break;
-		case 6:
+		case STATE_FADE_IN:
 			mBackFadeTime += Time.deltaTime;
 			mResultBack.ColorA = mBackFadeTime / BACK_FADE_TIME;
 			star1.ColorA = mResultBack.ColorA;
@@ -677,7 +677,7 @@ public class Result : MonoBehaviour
 				star1.ColorA = 1f;
 				star2.ColorA = 1f;
 				star3.ColorA = 1f;
-				State = 1;
+				State = STATE_ANIMATION;
 				AdManager.Instance.ShowiMobileBanner();
 				AdManager.Instance.ShowiMobileSpotIn(AdManager.INTERSTITIAL_TYPE.RESULT);
 			}
@@ -694,9 +694,9 @@ public class Result : MonoBehaviour
 		}
 		switch (State)
 		{
-		case 0:
+		case STATE_NONE:
 			break;
-		case 1:
+		case STATE_ANIMATION:
 			mResultButtonAnimation.enabled = true;
 			iTween.MoveTo(mNumListAnimation[mMoveAnimationCnt].gameObject, iTween.Hash(iTween.PARAM_LIST.X, mNumListAnimation[mMoveAnimationCnt].transform.position.x - 130f, iTween.PARAM_LIST.TIME, 1f, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutBack));
 			mDelayTime = 0.3f;
@@ -704,47 +704,47 @@ public class Result : MonoBehaviour
 			if (mMoveAnimationCnt >= mNumListAnimation.Length)
 			{
 				mDelayTime = COUNT_UP_DELAY;
-				State = 2;
+				State = STATE_SCORE;
 			}
 			break;
-		case 2:
+		case STATE_SCORE:
 			if (disp_score_float < score_float)
 			{
 				disp_score_float += disp_score_plus;
 				break;
 			}
 			disp_score_float = score_float;
-			State = 3;
+			State = STATE_GET_POINT;
 			break;
-		case 3:
+		case STATE_GET_POINT:
 			if (disp_get_point_float < get_point_float)
 			{
 				disp_get_point_float += disp_get_point_plus;
 				break;
 			}
 			disp_get_point_float = get_point_float;
-			State = 4;
+			State = STATE_HAVE_POINT;
 			break;
-		case 4:
+		case STATE_HAVE_POINT:
 			if (disp_have_point_float < have_point_float)
 			{
 				disp_have_point_float += disp_have_point_plus;
 				break;
 			}
 			disp_have_point_float = have_point_float;
-			State = 5;
+			State = STATE_END;
 			iTween.MoveTo(mTwitterBt, iTween.Hash("x", 0, "time", 1f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(mLineBt, iTween.Hash("x", 13, "time", 1f, "delay", 0.2f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			break;
-		case 5:
+		case STATE_END:
 			break;
-		case 7:
+		case STATE_TITLE_SET:
 			iTween.MoveTo(mBossLoseTitle, iTween.Hash(iTween.PARAM_LIST.Y, mGameOverTitleDefPos.y, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
 			iTween.ScaleTo(mBossLoseTitle, iTween.Hash(iTween.PARAM_LIST.X, 1f, iTween.PARAM_LIST.Y, 1f, iTween.PARAM_LIST.TIME, BACK_FADE_TIME, iTween.PARAM_LIST.EASE_TYPE, iTween.EaseType.easeOutCubic));
 			mDelayTime = mFadeWait;
-			State = 6;
+			State = STATE_FADE_IN;
 			break;
-		case 6:
+		case STATE_FADE_IN:
 			mBackFadeTime += Time.deltaTime;
 			mResultBack.ColorA = mBackFadeTime / BACK_FADE_TIME;
 			star1.ColorA = mResultBack.ColorA;
@@ -756,7 +756,7 @@ public class Result : MonoBehaviour
 				star1.ColorA = 1f;
 				star2.ColorA = 1f;
 				star3.ColorA = 1f;
-				State = 1;
+				State = STATE_ANIMATION;
 				AdManager.Instance.ShowiMobileBanner();
 				AdManager.Instance.ShowiMobileSpotIn(AdManager.INTERSTITIAL_TYPE.RESULT);
 			}
@@ -814,125 +814,125 @@ public class Result : MonoBehaviour
 	private void ClickTwitter()
 	{
 		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BT);
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string message = string.Empty;
+		string storeUrl = string.Empty;
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			text2 = "https://play.google.com/store/apps/details?id=APP_PACKAGE_ID";
+			storeUrl = "https://play.google.com/store/apps/details?id=APP_PACKAGE_ID";
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			text2 = "https://itunes.apple.com/jp/app/chalkdashdx/idAPP_STORE_ID?l=ja&ls=1&mt=8";
+			storeUrl = "https://itunes.apple.com/jp/app/chalkdashdx/idAPP_STORE_ID?l=ja&ls=1&mt=8";
 		}
-		string text3 = string.Empty;
+		string areaName = string.Empty;
 		switch (area)
 		{
-		case 1:
-			text3 = "森";
+		case Define.AREA_FOREST:
+			areaName = "森";
 			break;
-		case 2:
-			text3 = "川";
+		case Define.AREA_RIVER:
+			areaName = "川";
 			break;
-		case 3:
-			text3 = "雪";
+		case Define.AREA_SNOW:
+			areaName = "雪";
 			break;
-		case 4:
-			text3 = "洞窟";
+		case Define.AREA_CAVE:
+			areaName = "洞窟";
 			break;
-		case 5:
-			text3 = "町";
+		case Define.AREA_TOWN:
+			areaName = "町";
 			break;
-		case 12:
-			text3 = "ボーナス";
+		case Define.AREA_BONUS:
+			areaName = "ボーナス";
 			break;
 		}
 		switch (mResultType)
 		{
 		case RESULT_TYPE.GAME_CLEAR:
-			if (area == 12)
+			if (area == Define.AREA_BONUS)
 			{
-				text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリアクリア！" + (int)score_float + "点！";
+				message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリアクリア！" + (int)score_float + "点！";
 			}
 			else
 			{
-				text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "クリア！" + (int)score_float + "点！";
+				message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "クリア！" + (int)score_float + "点！";
 			}
 			break;
 		case RESULT_TYPE.GAME_OVER:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "失敗…";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "失敗…";
 			break;
 		case RESULT_TYPE.BOSS_LOSE:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "失敗…";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "失敗…";
 			break;
 		case RESULT_TYPE.ENDLESS:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ エンドレスモード！" + (int)total_point_float + "点！";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ エンドレスモード！" + (int)total_point_float + "点！";
 			break;
 		}
-		string text4 = "文房具系アプリでおなじみのPENCILWORKS！ホームページもチェック！";
-		string text5 = "http://studio.example";
-		Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(text + " " + text2 + " " + text4 + " " + text5));
+		string homepageText = "文房具系アプリでおなじみのPENCILWORKS！ホームページもチェック！";
+		string homepageUrl = "http://studio.example";
+		Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(message + " " + storeUrl + " " + homepageText + " " + homepageUrl));
 	}
 
 	private void ClickLine()
 	{
 		Debug.Log((int)total_point_float + "点！");
 		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BT);
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string message = string.Empty;
+		string storeUrl = string.Empty;
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			text2 = "https://play.google.com/store/apps/details?id=APP_PACKAGE_ID";
+			storeUrl = "https://play.google.com/store/apps/details?id=APP_PACKAGE_ID";
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			text2 = "https://itunes.apple.com/jp/app/chalkdashdx/idAPP_STORE_ID?l=ja&ls=1&mt=8";
+			storeUrl = "https://itunes.apple.com/jp/app/chalkdashdx/idAPP_STORE_ID?l=ja&ls=1&mt=8";
 		}
-		string text3 = string.Empty;
+		string areaName = string.Empty;
 		switch (area)
 		{
-		case 1:
-			text3 = "森";
+		case Define.AREA_FOREST:
+			areaName = "森";
 			break;
-		case 2:
-			text3 = "川";
+		case Define.AREA_RIVER:
+			areaName = "川";
 			break;
-		case 3:
-			text3 = "雪";
+		case Define.AREA_SNOW:
+			areaName = "雪";
 			break;
-		case 4:
-			text3 = "洞窟";
+		case Define.AREA_CAVE:
+			areaName = "洞窟";
 			break;
-		case 5:
-			text3 = "町";
+		case Define.AREA_TOWN:
+			areaName = "町";
 			break;
-		case 12:
-			text3 = "ボーナス";
+		case Define.AREA_BONUS:
+			areaName = "ボーナス";
 			break;
 		}
 		switch (mResultType)
 		{
 		case RESULT_TYPE.GAME_CLEAR:
-			if (area == 12)
+			if (area == Define.AREA_BONUS)
 			{
-				text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリアクリア！" + (int)score_float + "点！";
+				message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリアクリア！" + (int)score_float + "点！";
 			}
 			else
 			{
-				text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "クリア！" + (int)score_float + "点！";
+				message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "クリア！" + (int)score_float + "点！";
 			}
 			break;
 		case RESULT_TYPE.GAME_OVER:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "失敗…";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "失敗…";
 			break;
 		case RESULT_TYPE.BOSS_LOSE:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + text3 + "エリア" + stage + "失敗…";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ " + areaName + "エリア" + stage + "失敗…";
 			break;
 		case RESULT_TYPE.ENDLESS:
-			text = "「チョークダッシュDX」チョークで道を作る直感アクション！ エンドレスモード！" + (int)total_point_float + "点！";
+			message = "「チョークダッシュDX」チョークで道を作る直感アクション！ エンドレスモード！" + (int)total_point_float + "点！";
 			break;
 		}
-		string text4 = "文房具系アプリでおなじみのPENCILWORKS！ホームページもチェック！";
-		string text5 = "http://studio.example";
-		Application.OpenURL("http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(text + " " + text2 + " " + text4 + " " + text5, Encoding.UTF8));
+		string homepageText = "文房具系アプリでおなじみのPENCILWORKS！ホームページもチェック！";
+		string homepageUrl = "http://studio.example";
+		Application.OpenURL("http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(message + " " + storeUrl + " " + homepageText + " " + homepageUrl, Encoding.UTF8));
 	}
 }

@@ -5,7 +5,7 @@ public class ResultStar : MonoBehaviour
 
 	[SerializeField]
 	private GameObject[] starList;
-	int num;
+	int starNum;
 	int[] resultScore;
 	int area;
 	int stage;
@@ -294,24 +294,24 @@ public class ResultStar : MonoBehaviour
 
 	public void SetStarInvoke(int score,float delay=0) {
 		if (resultScore [2] <= score) {
-			num = 3;
+			starNum = 3;
 		} else if (resultScore [1] <= score) {
-			num = 2;
+			starNum = 2;
 		} else if (resultScore [0] <= score) {
-			num = 1;
+			starNum = 1;
 		} else {
-			num = 0;
+			starNum = 0;
 		}
 		int beforeNum = PlayerPrefs.GetInt ("DEFINE_STAR_" + area + "_" + stage, 0);
-		if (beforeNum < num) {
-			PlayerPrefs.SetInt ("DEFINE_STAR_" + area + "_" + stage, num);
+		if (beforeNum < starNum) {
+			PlayerPrefs.SetInt ("DEFINE_STAR_" + area + "_" + stage, starNum);
 		}
 		Invoke ("SetStarInvoke",delay);
 	}
 		
 	void SetStarInvoke() {
 		for (int i = 0; i < starList.Length; i++) {
-			if (i < num) {
+			if (i < starNum) {
 				starList [i].SetActive (true);
 				iTween.ScaleFrom (starList[ i ], iTween.Hash("x", 0,"y",0, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
 			}

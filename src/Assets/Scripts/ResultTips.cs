@@ -55,8 +55,8 @@ public class ResultTips : MonoBehaviour
 	public void Pop() {
 		iTween.ScaleTo (frame.gameObject, iTween.Hash("x", 1f, "time", 0.2f, "delay", 4.3, "islocal", true, "easetype", iTween.EaseType.linear));
 		if (State == DEAD_PITFALL) {
-			int j = Random.Range (0, 100);
-			if (j < 33) {
+			int rand = Random.Range (0, 100);
+			if (rand < 33) {
 				State = DEAD_CHARA;
 			}
 		}

@@ -15,9 +15,9 @@ public class ReviewDialog : MonoBehaviour
 			return false;
 		}
 
-		int num = PlayerPrefs.GetInt ("REVIEW_LATER_NUM", 0) + 1;
-		PlayerPrefs.SetInt ("REVIEW_LATER_NUM", num);
-		if (num == 3 || num == 6 || num == 10 || num == 20 || num == 40 || num == 100 || num == 200 || num == 300 || num == 400 || num == 500) {
+		int laterNum = PlayerPrefs.GetInt ("REVIEW_LATER_NUM", 0) + 1;
+		PlayerPrefs.SetInt ("REVIEW_LATER_NUM", laterNum);
+		if (laterNum == 3 || laterNum == 6 || laterNum == 10 || laterNum == 20 || laterNum == 40 || laterNum == 100 || laterNum == 200 || laterNum == 300 || laterNum == 400 || laterNum == 500) {
 			frame.SetActive (true);
 			return true;
 		}

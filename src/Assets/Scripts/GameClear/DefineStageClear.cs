@@ -174,18 +174,18 @@ public class DefineStageClear : MonoBehaviour {
 
     public static void CheckStarAll()
     {
-        int num = 0;
+        int star_all = 0;
         for (int i = 1; i <= 10; i++)
         {
             for (int j = 1; j <= 8; j++)
             {
                 string star_key = "DEFINE_STAR_" + i + "_" + j;
                 int now_star = PlayerPrefs.GetInt(star_key, 0);
-                num += now_star;
+                star_all += now_star;
             }
         }
 
-        PlayerPrefs.SetInt(DEFINE_STAR_ALL, num);
+        PlayerPrefs.SetInt(DEFINE_STAR_ALL, star_all);
         PlayerPrefs.Save();
     }
 
