@@ -17,7 +17,7 @@ public class Arrow : MonoBehaviour {
 	{
 		int _SelectArea = PlayerPrefs.GetInt( "SELECT_AREA" );
 		
-		if( _SelectArea == 4)
+		if( _SelectArea == Define.AREA_CAVE)
 		{
 			Destroy (this.gameObject);
 		}

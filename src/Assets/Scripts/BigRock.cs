@@ -14,7 +14,7 @@ public class BigRock : MonoBehaviour {
 	void Start () 
 	{
 		//プレイヤー取得
-		PlayerOb = this.transform.parent.transform.parent.GetComponent<MapParts>().player.gameObject;
+		PlayerOb = this.transform.parent.parent.GetComponent<MapParts>().player.gameObject;
 		ParentOb = this.transform.parent.gameObject;
 	}
 	

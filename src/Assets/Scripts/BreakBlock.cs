@@ -73,12 +73,12 @@ public class BreakBlock : MonoBehaviour {
 		}
 	}
 	
-	void OnTriggerEnter(Collider collision) 
+	void OnTriggerEnter(Collider collider) 
 	{
 		
 		if( BreakPlayer )
 		{
-			if (collision.gameObject.tag == "BigRock"  || collision.gameObject.tag == "Icicle") 
+			if (collider.gameObject.tag == "BigRock"  || collider.gameObject.tag == "Icicle") 
 			{
 				
 				if (DeleteFlg == false) 

@@ -10,7 +10,7 @@ public class BubbleSc : MonoBehaviour {
 
 	private GameObject PlayerOb;
 
-	private bool flg;
+	private bool destroyFlg;
 
 	// Use this for initialization
 	void Start () 
@@ -52,16 +52,16 @@ public class BubbleSc : MonoBehaviour {
 			Destroy (this.gameObject);
 		}
 
-		if (flg) 
+		if (destroyFlg) 
 		{
 			//大きくなる
 			if( this.transform.localScale.x <= 1.3f )
 			{
-				Vector3 Betw = this.transform.localScale;
-				Betw.x += 0.1f;
-				Betw.y += 0.1f;
+				Vector3 scale = this.transform.localScale;
+				scale.x += 0.1f;
+				scale.y += 0.1f;
 
-				this.transform.localScale = Betw;
+				this.transform.localScale = scale;
 			}
 			else
 			{
@@ -74,7 +74,7 @@ public class BubbleSc : MonoBehaviour {
 	void OnCollisionEnter( Collision collision )
 	{
 
-		if (collision.gameObject.tag == "Needle" && !flg) 
+		if (collision.gameObject.tag == "Needle" && !destroyFlg) 
 		{
 			SetBubbleDestroy();
 
@@ -86,6 +86,6 @@ public class BubbleSc : MonoBehaviour {
 
 	public void SetBubbleDestroy()
 	{
-		flg = true;
+		destroyFlg = true;
 	}
 }

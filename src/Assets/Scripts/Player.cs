@@ -133,7 +133,7 @@ public class Player : MonoBehaviour {
 	}
 
 	public void PlayerMove (Vector3 speed, ForceMode force_mode) {
-		rigidbody.AddForce (new Vector3 (speed.x, speed.y, speed.z), force_mode);
+		rigidbody.AddForce (speed, force_mode);
 	}
 
 	public float GetSpeed() {
@@ -167,8 +167,8 @@ public class Player : MonoBehaviour {
 		}
 	}
 
-	// やられた (flg:やられアニメを出す tip:リザルトのTips 0ならそのまま)
-	public void Dead(bool flg, int tip) {
+	// やられた (showAnime:やられアニメを出す tip:リザルトのTips 0ならそのまま)
+	public void Dead(bool showAnime, int tip) {
 		if (PlayerState != PLAYER_ST.STATE_NORMAL) {
 			return;
 		}
@@ -178,7 +178,7 @@ public class Player : MonoBehaviour {
 		PlayerState = PLAYER_ST.STATE_DEAD;
 		SeStop ();
 		AudioManager.Instance.SePlay (AudioManager.SE_INDEX.GAMEOVER);
-		if (flg) {
+		if (showAnime) {
 			DeadAnime anime = (DeadAnime)Instantiate (deadAnime, transform.position, Quaternion.identity);
 			anime.SetSize (transform.localScale);
 			Hide ();

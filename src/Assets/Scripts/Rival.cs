@@ -35,20 +35,17 @@ public class Rival : MonoBehaviour {
 		spriteAnimator = gameObject.GetComponent<tk2dSpriteAnimator>();
 
 		gravity = new Vector3 (0f, -80f, 0f);
-		string n = GetComponent<tk2dSprite>().CurrentSprite.name;
-		int length = n.Length;
-		rivalspname = n.Substring(0,length-1);
+		string spriteName = GetComponent<tk2dSprite>().CurrentSprite.name;
+		rivalspname = spriteName.Substring(0,spriteName.Length-1);
 	}
 		
 	void FixedUpdate() {	
 		rigidbody.AddForce(gravity, ForceMode.Acceleration);
 		if (PlayerState == STATE_NORMAL) {
 			if (rigidbody.velocity.x > 0.3f && rigidbody.velocity.y > 0) {
-				float velZ = rigidbody.velocity.y;
-				velZ = rigidbody.velocity.x + velZ;
-				float VelRatio = rigidbody.velocity.y / velZ;
-				float ratio = 60f * VelRatio;
-				transform.rotation = Quaternion.Euler (0, 0, ratio);
+				float velSum = rigidbody.velocity.x + rigidbody.velocity.y;
+				float angle = 60f * (rigidbody.velocity.y / velSum);
+				transform.rotation = Quaternion.Euler (0, 0, angle);
 			} else if (rigidbody.velocity.x > 0) {
 				if( transform.eulerAngles.z > 0 ){
 					transform.localRotation = Quaternion.Euler (0, 0, 0);
@@ -56,8 +53,7 @@ public class Rival : MonoBehaviour {
 			}
 			speed = (transform.position.x - OldPosition.x) * 100f;
 			if ( speed <= DefaultSpeed ) {
-				float addSpeed = DefaultSpeed;
-				PlayerMove(new Vector3(addSpeed,0,0) ,   ForceMode.Force);
+				PlayerMove(new Vector3(DefaultSpeed,0,0) ,   ForceMode.Force);
 			}
 
 			OldPosition = transform.position;
@@ -67,8 +63,7 @@ public class Rival : MonoBehaviour {
 			if (mFallTime > 0f) {
 				speed = (transform.position.x - OldPosition.x) * 100f;
 				if ( speed <= DefaultSpeed ) {
-					float addSpeed = DefaultSpeed;
-					PlayerMove(new Vector3(addSpeed, 0 ,  0) ,   ForceMode.Force);
+					PlayerMove(new Vector3(DefaultSpeed, 0 ,  0) ,   ForceMode.Force);
 				}
 
 				OldPosition = transform.position;
@@ -83,11 +78,11 @@ public class Rival : MonoBehaviour {
 	}
 	
 	public void PlayerMove (Vector3 speed, ForceMode force_mode) {
-		rigidbody.AddForce (new Vector3 (speed.x, speed.y, speed.z),force_mode);
+		rigidbody.AddForce (speed,force_mode);
 	}
 
 	public void PlayerMoveRe (Vector3 speed) {
-		rigidbody.velocity = new Vector3 (speed.x, speed.y, speed.z);
+		rigidbody.velocity = speed;
 	}
 
 	public void PlayerStart () {
@@ -106,7 +101,7 @@ public class Rival : MonoBehaviour {
 		Vector3 playerPos = GameObject.FindWithTag("Player").transform.position;
 		if (transform.position.x < playerPos.x - 20) {
 			playerPos.x -= 20;
-			if (PlayerPrefs.GetInt ("SELECT_AREA") == 3) {
+			if (PlayerPrefs.GetInt ("SELECT_AREA") == Define.AREA_SNOW) {
 				playerPos.y = 26;
 			} else {
 				playerPos.y = 17.5f;
@@ -144,13 +139,13 @@ public class Rival : MonoBehaviour {
 		if (collider.tag != "Floor")
 			return;
 
-		Rigidbody targe_rigidBody = GetComponent<Rigidbody>();
+		Rigidbody body = GetComponent<Rigidbody>();
 
-		Vector3 velocity = targe_rigidBody.velocity;
+		Vector3 velocity = body.velocity;
 		if(velocity.y < 0)
 		{
 			velocity.y = (-0.1f);
-			targe_rigidBody.velocity = velocity;
+			body.velocity = velocity;
 		}
 
 

@@ -71,7 +71,7 @@ public class Tutorial : MonoBehaviour {
 		iTween.ScaleTo(tutorialText.gameObject, iTween.Hash("x", 0,"y",0,"time", 0.7f, "islocal", true, "easetype", iTween.EaseType.linear));
 		iTween.RotateAdd(tutorialText.gameObject, iTween.Hash("x", 0,"y",0,"time", 0.7f, "islocal", true, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds(1f);
-		if(tutorialList[3].activeSelf) {
+		if(tutorialList[KIND_STAR2].activeSelf) {
 			tutorialText.gameObject.SetActive(false);
 		}
 	}

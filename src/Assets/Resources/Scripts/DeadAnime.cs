@@ -6,11 +6,11 @@ public class DeadAnime : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int radio = PlayerPrefs.GetInt("SELECT_CHARA_DATA");
+		int charaNo = PlayerPrefs.GetInt("SELECT_CHARA_DATA");
 		Sprite = gameObject.GetComponent<tk2dSprite>();
 		string name = string.Empty;
 		try{
-			name = CharaStatus.StatusTable[radio].animation + "1";
+			name = CharaStatus.StatusTable[charaNo].animation + "1";
 		}catch{
 			if(name == string.Empty)name = "player_dash1";
 		}

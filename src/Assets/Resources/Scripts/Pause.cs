@@ -11,7 +11,7 @@ public class Pause : MonoBehaviour {
 		gameObject.SetActive(false);
 		PauseFlg = false;
 		int AreaNum = PlayerPrefs.GetInt("SELECT_AREA");
-		if(AreaNum == 12)
+		if(AreaNum == Define.AREA_BONUS)
 			retryBt.SetActive(false);
 	}
 	

@@ -38,16 +38,16 @@ public class TouchAndMouse : MonoBehaviour {
 		MaxXNow = player.transform.position.x;
 
 
-		int arena = PlayerPrefs.GetInt("SELECT_AREA");
+		int area = PlayerPrefs.GetInt("SELECT_AREA");
 		int stage = PlayerPrefs.GetInt("SELECT_STAGE");
 
-		if(stage == 8 && arena != 11 && arena != 12)
+		if(stage == Define.STAGE_8 && area != Define.AREA_ENDLESS && area != Define.AREA_BONUS)
 		{
 			AudioManager.Instance.BgmPlay(AudioManager.BGM_INDEX.BOSS, true, 0f, 1f);
 		}
 		else
 		{
-			switch(arena)
+			switch(area)
 			{
 			case 1:
 				AudioManager.Instance.BgmPlay(AudioManager.BGM_INDEX.AREA_1, true, 0f, 1f);
@@ -89,9 +89,9 @@ public class TouchAndMouse : MonoBehaviour {
 		}
 	}
 
-	void OnApplicationPause(bool p)
+	void OnApplicationPause(bool paused)
 	{
-		if(p && player.PlayerState != Player.PLAYER_ST.STATE_RESULT)
+		if(paused && player.PlayerState != Player.PLAYER_ST.STATE_RESULT)
 		{
 			pause.StartPause(true);
 		}
@@ -146,11 +146,11 @@ public class TouchAndMouse : MonoBehaviour {
 				cameraX = player.transform.position.x - CAMERAPOINTX;
 			}
 			
-			if(PlayerPrefs.GetInt("SELECT_AREA") != 12)
+			if(PlayerPrefs.GetInt("SELECT_AREA") != Define.AREA_BONUS)
 			{
 				if(MaxXNow - CANBACK > player.transform.position.x)
 				{
-					if(PlayerPrefs.GetInt("SELECT_AREA") == 2)
+					if(PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_RIVER)
 					{
 						player.result.mResultTips.State = ResultTips.DEAD_RIVER;
 					}
@@ -159,7 +159,7 @@ public class TouchAndMouse : MonoBehaviour {
 						player.result.mResultTips.State = ResultTips.DEAD_OVERLINE;
 					}
 
-					player.Dead(false,0);
+					player.Dead(false,ResultTips.DEAD_NONE);
 				}
 			}
 			
@@ -190,7 +190,7 @@ public class TouchAndMouse : MonoBehaviour {
 		}
 		if(Input.GetKeyDown(KeyCode.W))
 		{
-			player.ShowTutorial(0);
+			player.ShowTutorial(Tutorial.KIND_CHALK);
 		}
 
 		if(Input.GetKeyDown(KeyCode.Escape) && result.gameObject.activeSelf == false)
@@ -230,8 +230,8 @@ public class TouchAndMouse : MonoBehaviour {
 	IEnumerator SC()
 	{
 		yield return 0;
-		int defSpeed = PlayerPrefs.GetInt("STATUS_US_SPEED",1);
-		float addSpeed = defSpeed * 10 * 0.8f;
+		int speedLevel = PlayerPrefs.GetInt("STATUS_US_SPEED",1);
+		float addSpeed = speedLevel * 10 * 0.8f;
 		DefaultPlayerSpeed += addSpeed;
 		DefaultPlayerMaxSpeed += addSpeed *1.5f;
 	}

@@ -28,8 +28,7 @@ void Start () {
 	int selectchara = PlayerPrefs.GetInt("SELECT_CHARA_DATA");
 	float positionY = gameObject.transform.localPosition.y;
 	for(int i=0; i < SelectPosition.Length; i++) SelectPosition[i] += positionY;
-	Vector3 Cordinate = new Vector3(gameObject.transform.localPosition.x, SelectPosition[selectchara], gameObject.transform.localPosition.z);
-	gameObject.transform.localPosition = Cordinate;
+	gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, SelectPosition[selectchara], gameObject.transform.localPosition.z);
 
 		//下向き矢印点滅
 		Hashtable Param_Hash = new Hashtable();

@@ -211,15 +211,15 @@ public class VerticalScroll : MonoBehaviour {
 		if (this.disable) {
 			return;
 		}
-		Vector3 defPosition = Input.mousePosition;
-		this.dragDistance = Mathf.Abs(defPosition.y - this.startPosition.y);
+		Vector3 nowPosition = Input.mousePosition;
+		this.dragDistance = Mathf.Abs(nowPosition.y - this.startPosition.y);
 		
 		if (clickDownFlg) {
 			// 押した位置を保存
-			dragDistance = Mathf.Abs(defPosition.y - this.startPosition.y);
+			dragDistance = Mathf.Abs(nowPosition.y - this.startPosition.y);
 			
 			// 加速度設定
-			float posDiff = defPosition.y - this.prevPosition.y;
+			float posDiff = nowPosition.y - this.prevPosition.y;
 			accele=posDiff/7.0f;
 
 			// 子オブジェクトで左右に移動する動作があった場合
@@ -230,7 +230,7 @@ public class VerticalScroll : MonoBehaviour {
 					lockFlg=true;
 				}
 			}
-			this.prevPosition = defPosition;
+			this.prevPosition = nowPosition;
 		}
 		justPosition = Input.mousePosition;
 	}
