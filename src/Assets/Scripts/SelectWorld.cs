@@ -305,7 +305,7 @@ public class SelectWorld : MonoBehaviour {
             SaveEndless();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isEndless ){
-            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 )return;
+            if( NextAreaLocked() )return;
             MoveCharaFromEndless();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
@@ -314,7 +314,7 @@ public class SelectWorld : MonoBehaviour {
             SaveBonus();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
         }else if( isBonus ){
-            if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 )return;
+            if( NextAreaLocked() )return;
             MoveCharaFromBonus();
             SaveSelect();
             AudioManager.Instance.SePlay(AudioManager.SE_INDEX.WARP, false);
@@ -329,7 +329,7 @@ public class SelectWorld : MonoBehaviour {
                 stageSelect.ChangeArea(selectArea);
                 SaveSelect();
             }else{
-                if( PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0 ){
+                if( NextAreaLocked() ){
                     return;
                 }
                 if( stageSelect.GetNoResponseTime() > 0 )return;
@@ -337,6 +337,12 @@ public class SelectWorld : MonoBehaviour {
                 SaveSelect();
             }
         }
+    }
+
+    // 前のエリアの最終ステージが未クリアならそのエリアには入れない
+    private bool NextAreaLocked()
+    {
+        return PlayerPrefs.GetInt("DEFINE_CLEAR_" + nextIndex + "_" + Define.STAGE_8, 0) == 0 && nextIndex != 0;
     }
 
     public void SaveSelect()
